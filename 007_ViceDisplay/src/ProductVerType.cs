@@ -18,5 +18,6 @@ namespace ViceDisplay
         STOREV8 = 10,
         SXPOS8 = 11,
         ESHOP5 = 12,
+        DEBUG = 13,
     }
 }

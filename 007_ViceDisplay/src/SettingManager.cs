@@ -144,7 +144,8 @@ namespace ViceDisplay
             SettingParam sParam = null;
             // The edition is checked in a fixed order, and at most one loader runs. An edition not
             // listed here leaves sParam null, and the caller must handle that.
-            if (StartParam.ProductVer == ProductVerType.DEBUG ||
+            if (StartParam.ProductVer == ProductVerType.ZM9 ||
+                StartParam.ProductVer == ProductVerType.DEBUG ||
                 StartParam.ProductVer == ProductVerType.BALV3 ||
                 StartParam.ProductVer == ProductVerType.FSV9 ||
                 StartParam.ProductVer == ProductVerType.YYTV3 ||
@@ -1078,7 +1079,8 @@ namespace ViceDisplay
             int result = 1;
             if (sParam != null)
             {
-                if (StartParam.ProductVer == ProductVerType.DEBUG ||
+                if (StartParam.ProductVer == ProductVerType.ZM9 ||
+                    StartParam.ProductVer == ProductVerType.DEBUG ||
                     StartParam.ProductVer == ProductVerType.BALV3 ||
                     StartParam.ProductVer == ProductVerType.FSV9 ||
                     StartParam.ProductVer == ProductVerType.YYTV3 ||
