@@ -149,7 +149,7 @@ namespace dorredex
                 lReturnValue = GetLocalSysParam("DorreDex", "AliFlowNo", "", curIniFile);
                 GParam.AliFlowNo = lReturnValue;
 
-                if (GParam.FlowNo == "" && GParam.PosOpStateStr == "0")
+                if (GParam.AliFlowNo == "" && GParam.PosOpStateStr == "0")
                 {
                     MessageBox.Show("PosOpStateStr=0 时，AliFlowNo空");
                     return SetParamErr();
