@@ -174,6 +174,8 @@ namespace DalreVo
             }
 
             FrmMain f = new FrmMain(payinfo, RetToProduct);
+            try
+            {
             if (payinfo.interface_type == 0)
             {
                 f.ShowDialog();
@@ -271,6 +273,15 @@ namespace DalreVo
             else if (payinfo.interface_type == 94)//94：刷脸支付查询
             {
                 FacePayQuery(payinfo, RetToProduct);
+            }
+            }
+            catch (Exception ex)
+            {
+                // A network or server error of a job without its own handling comes back in the result.
+                GLog.WLog("Main ex:" + MU.GED(ex));
+                RetToProduct.wxpay_tradeflag = 0;
+                RetToProduct.return_code = "FAIL";
+                RetToProduct.return_msg = ex.Message;
             }
             return RetToProduct;
         }
@@ -501,7 +512,7 @@ namespace DalreVo
         /// <param name="rt"></param>
         public void H5Pay(WxPayInfo payinfo, WxReturnToProduct rt)
         {
-            var s_protocol = "https";
+            var s_protocol = GParam.v2_protocol;
 
             var s_domain = GParam.domain_name;
             var s_action = "/WxAgent/H5Pay";
@@ -509,6 +520,7 @@ namespace DalreVo
 
             //生成订单
             payinfo.out_trade_no =  WxUtil.MakeOutTradeNo(payinfo);
+            rt.out_trade_no = payinfo.out_trade_no;
             //2.2、组建数据
             RequestHandler reqHandler = new RequestHandler(payinfo.jalvino_agent_key);
             reqHandler.setParameter("jalvino_agent_id", payinfo.jalvino_agent_id);//固定
@@ -577,7 +589,7 @@ namespace DalreVo
                     DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Ignore,
                 };
 
-                var s_protocol = "https";
+                var s_protocol = GParam.v2_protocol;
 
                 var s_domain = GParam.domain_name;
                 var s_action = "/api/V2GetMchId";
@@ -648,7 +660,7 @@ namespace DalreVo
                     DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Ignore,
                 };
 
-                var s_protocol = "https";
+                var s_protocol = GParam.v2_protocol;
 
                 var s_domain = GParam.domain_name;
                 var s_action = "/api/V2FaceAuth";
@@ -725,7 +737,7 @@ namespace DalreVo
                     DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Ignore,
                 };
 
-                var s_protocol = "https";
+                var s_protocol = GParam.v2_protocol;
 
                 var s_domain = GParam.domain_name;
                 var s_action = "/api/V2FacePay";
@@ -786,7 +798,6 @@ namespace DalreVo
         {
             try
             {
-                payinfo.out_trade_no = WxUtil.MakeOutTradeNo(payinfo);
                 rt.out_trade_no = payinfo.out_trade_no;
                 var s_serset = new Newtonsoft.Json.JsonSerializerSettings()
                 {
@@ -794,7 +805,7 @@ namespace DalreVo
                     DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Ignore,
                 };
 
-                var s_protocol = "https";
+                var s_protocol = GParam.v2_protocol;
 
                 var s_domain = GParam.domain_name;
                 var s_action = "/api/V2FacePayQuery";

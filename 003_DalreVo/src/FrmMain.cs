@@ -73,13 +73,13 @@ namespace DalreVo
             this.pnlBarcode = new Panel();
             this.txtBarCode = new TextBox();
             this.pbxCancel = new PictureBox();
-            this.pbxVoice.BeginInit();
-            this.picKB.BeginInit();
-            this.picClose.BeginInit();
-            this.pbxHeaderLogo.BeginInit();
+            ((ISupportInitialize)this.pbxVoice).BeginInit();
+            ((ISupportInitialize)this.picKB).BeginInit();
+            ((ISupportInitialize)this.picClose).BeginInit();
+            ((ISupportInitialize)this.pbxHeaderLogo).BeginInit();
             this.pnlQueryOrder.SuspendLayout();
             this.pnlBarcode.SuspendLayout();
-            this.pbxCancel.BeginInit();
+            ((ISupportInitialize)this.pbxCancel).BeginInit();
             this.SuspendLayout();
             this.lblMessage.BackColor = SystemColors.Window;
             this.lblMessage.ForeColor = Color.Black;
@@ -260,15 +260,15 @@ namespace DalreVo
             this.KeyDown += new KeyEventHandler(this.FrmMain_KeyDown);
             this.KeyPress += new KeyPressEventHandler(this.FrmMain_KeyPress);
             this.KeyUp += new KeyEventHandler(this.FrmMain_KeyUp);
-            this.pbxVoice.EndInit();
-            this.picKB.EndInit();
-            this.picClose.EndInit();
-            this.pbxHeaderLogo.EndInit();
+            ((ISupportInitialize)this.pbxVoice).EndInit();
+            ((ISupportInitialize)this.picKB).EndInit();
+            ((ISupportInitialize)this.picClose).EndInit();
+            ((ISupportInitialize)this.pbxHeaderLogo).EndInit();
             this.pnlQueryOrder.ResumeLayout(false);
             this.pnlQueryOrder.PerformLayout();
             this.pnlBarcode.ResumeLayout(false);
             this.pnlBarcode.PerformLayout();
-            this.pbxCancel.EndInit();
+            ((ISupportInitialize)this.pbxCancel).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -655,7 +655,7 @@ namespace DalreVo
                 wx.ShowDialog();
                 this.TopMost = true;
                 this.tmrForeWindow.Start();
-                if (wx.refund_status == wxpay_refund_status.SUCCESS)
+                if (wx.refund_status == wxpay_refund_status.SUCCES)
                 {
                     this._isCancel = false;
                     this.EnvExit();
@@ -895,6 +895,14 @@ namespace DalreVo
         {
             WxPayInfo copyPay = MU.MakeModel(this.payinfo);
             WxPayReturnInfo info2 = this.CancelCore(copyPay);
+            if (info2 != null)
+            {
+                this.RT.return_code = info2.return_code;
+                this.RT.return_msg = info2.return_msg;
+                this.RT.result_code = info2.result_code;
+                this.RT.err_code = info2.err_code;
+                this.RT.err_code_des = info2.err_code_des;
+            }
             if (((info2 != null) && (!string.IsNullOrEmpty(info2.return_code) && (info2.return_code.Trim().ToUpper() == "SUCCESS"))) && (!string.IsNullOrEmpty(info2.result_code) && (info2.result_code.Trim().ToUpper() == "SUCCESS")))
             {
                 this._isCancel = false;
@@ -1138,7 +1146,7 @@ namespace DalreVo
                         {
                             this.RT.total_fee = SIString.TryInt(info2.total_fee);
                         }
-                        main._isCancel = false;
+                        this._isCancel = false;
                     }
                 }
                 string str5;

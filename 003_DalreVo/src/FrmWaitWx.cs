@@ -461,8 +461,8 @@ namespace DalreVo
             JsonSerializerSettings Settings = new JsonSerializerSettings();
             Settings.DefaultValueHandling = DefaultValueHandling.Ignore;
 
-            string proType = "https";
-            string baseurl = "apiw.payservice.example";
+            string proType = GParam.v2_protocol;
+            string baseurl = GParam.domain_name;
             string RequestMethod = "/api/V2OrderQuery";
             string url = proType + "://" + baseurl + RequestMethod;
 
@@ -780,7 +780,7 @@ namespace DalreVo
             JsonSerializerSettings Settings = new JsonSerializerSettings();
             Settings.DefaultValueHandling = DefaultValueHandling.Ignore;
 
-            string proType = "https";
+            string proType = GParam.v2_protocol;
             string baseurl = GParam.domain_name;
             string RequestMethod = "/api/V2MicroPay";
             string url = proType + "://" + baseurl + RequestMethod;
@@ -935,7 +935,7 @@ namespace DalreVo
             JsonSerializerSettings Settings = new JsonSerializerSettings();
             Settings.DefaultValueHandling = DefaultValueHandling.Ignore;
 
-            string proType = "https";
+            string proType = GParam.v2_protocol;
             string baseurl = GParam.domain_name;
             string RequestMethod = "/api/V2Refund";
             string url = proType + "://" + baseurl + RequestMethod;
