@@ -73,11 +73,11 @@ namespace ViceDisplay
                     // TDLS and TDCY use their own database under AppData and do not set
                     // IniFilePath.
                     case "TDLS":
-                        StartParam.LocalConnStr = "Data Source=" + System.IO.Path.Combine(Application.StartupPath, @"AppData\cloudpos.db") + ";Emulator=True;Encoding=UTF8;";
+                        StartParam.LocalConnStr = "Data Source=" + System.IO.Path.Combine(Application.StartupPath, "AppData", "cloudpos.db") + ";Emulator=True;Encoding=UTF8;";
                         StartParam.ProductVer = ProductVerType.TDLS;
                         break;
                     case "TDCY":
-                        StartParam.LocalConnStr = "Data Source=" + System.IO.Path.Combine(Application.StartupPath, @"AppData\cloudCY.db") + ";Emulator=True;Encoding=UTF8;";
+                        StartParam.LocalConnStr = "Data Source=" + System.IO.Path.Combine(Application.StartupPath, "AppData", "cloudCY.db") + ";Emulator=True;Encoding=UTF8;";
                         StartParam.ProductVer = ProductVerType.TDCY;
                         break;
                     case "HBPOSEV9":
@@ -104,6 +104,10 @@ namespace ViceDisplay
                         StartParam.IniFilePath = System.IO.Path.Combine(Application.StartupPath, @"sxposv8.ini");
                         StartParam.ProductVer = ProductVerType.SXPOS8;
                         break;
+                    case "DEBUG":
+                        StartParam.ProductVer = ProductVerType.DEBUG;
+                        StartParam.IniFilePath = System.IO.Path.Combine(Application.StartupPath, @"zm9.ini");
+                        break;
                     case "ESHOP5":
                         StartParam.LocalConnStr = "";
                         StartParam.IniFilePath = "";
@@ -125,13 +129,26 @@ namespace ViceDisplay
                 StartParam.IpcServerUri = parentProcessId.ToString() + args[7].Trim() + args[2].Trim() + args[4].Trim();
                 // Optional tenth argument. Only the exact value "1" enables it.
                 StartParam.IsPlugInPayAllowable = args.Length > 9 && args[9] == "1";
-                // Optional eleventh argument, a JSON object. If parsing fails, the catch below
-                // logs the error and no form is shown.
-                StartParam.SecurityOnline = args.Length > 10 && !string.IsNullOrEmpty(args[10].Trim()) ? JsonConvert.DeserializeObject<ClientParamSecurityOnline>(args[10].Trim()) : new ClientParamSecurityOnline();
+                // Optional eleventh argument, a JSON object. A value that does not parse is logged
+                // and the default parameters are used.
+                try
+                {
+                    StartParam.SecurityOnline = args.Length > 10 && !string.IsNullOrEmpty(args[10].Trim()) ? JsonConvert.DeserializeObject<ClientParamSecurityOnline>(args[10].Trim()) : new ClientParamSecurityOnline();
+                }
+                catch (JsonException ex)
+                {
+                    LogWriter.WriteErrLog(ex);
+                    StartParam.SecurityOnline = new ClientParamSecurityOnline();
+                }
                 #endregion
 
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
+                // Debug mode: the start parameters can be edited before the channel is opened.
+                if (StartParam.ProductVer == ProductVerType.DEBUG)
+                {
+                    new FrmDebugStartParam().ShowDialog();
+                }
                 Application.Run(new FrmMain());
             }
             catch (Exception ex)
