@@ -18,6 +18,8 @@ namespace PosHost
             {
                 case "vice":
                     return ViceHost.Run(rest);
+                case "backoffice":
+                    return BackOfficeHost.Run(rest);
                 default:
                     Console.Error.WriteLine("usage: PosHost <vice> ...  (see README.md)");
                     return 64;

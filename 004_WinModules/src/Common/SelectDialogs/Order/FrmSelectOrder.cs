@@ -79,7 +79,7 @@ namespace WinModules.Common.SelectDialogs.Order
                 case "btnSearch":
                     // A new search starts from the first page, so a changed filter does not keep
                     // the old page index.
-                    this.pageBar.PageIndex = 0;
+                    this.pageBar.PageIndex = 1;
                     this.SelectData();
                     break;
             }
@@ -590,7 +590,7 @@ namespace WinModules.Common.SelectDialogs.Order
             this.pageBar.Enabled = false;
             this.pageBar.Location = new System.Drawing.Point(3, 3);
             this.pageBar.Name = "pageBar";
-            this.pageBar.PageIndex = 0;
+            this.pageBar.PageIndex = 1;
             this.pageBar.Size = new System.Drawing.Size(473, 28);
             this.pageBar.TabIndex = 4;
             // 

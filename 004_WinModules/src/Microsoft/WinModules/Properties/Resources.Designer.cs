@@ -208,10 +208,10 @@ internal class Resources {
         }
     }
     
-    internal static System.Drawing.Bitmap label {
+    internal static System.Drawing.Icon label {
         get {
             object obj = ResourceManager.GetObject("label", resourceCulture);
-            return ((System.Drawing.Bitmap)(obj));
+            return ((System.Drawing.Icon)(obj));
         }
     }
 
