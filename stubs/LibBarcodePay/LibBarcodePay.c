@@ -30,7 +30,7 @@ int RsaEncrypt(const char *data, char *cipherOut, int size)
     if (data == NULL) return 0;
     EVP_PKEY *key = load_key();
     if (key == NULL) return 0;
-    int klen = EVP_PKEY_get_size(key), chunk = klen - 11;
+    int klen = EVP_PKEY_size(key), chunk = klen - 11;
     size_t len = strlen(data), blocks = (len + chunk - 1) / chunk;
     size_t clen = blocks * (size_t)klen;
     if (4 * ((clen + 2) / 3) + 1 > (size_t)size) goto done;
