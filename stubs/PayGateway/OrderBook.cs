@@ -1,6 +1,6 @@
 // Stand-in for the payment back end behind the plug-ins' servers: one order book that both the
 // legacy service and the V2/H5 API use. Outcomes follow from the input (payment code, amounts,
-// order state), never canned; the rules are in /work/helpers/README-6-gateway.md.
+// order state), never canned; the rules are in the README (PayGateway) and on Pay below.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
