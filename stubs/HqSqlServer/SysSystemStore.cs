@@ -35,9 +35,10 @@ namespace HqSqlServer
             using (SysSystemStore s = new SysSystemStore(path))
             using (SQLiteCommand cmd = s._conn.CreateCommand())
             {
-                cmd.CommandText = "create table if not exists t_sys_system (sys_var_id text not null, sys_var_name text, sys_var_value text, " +
-                    "is_changed text, sys_var_desc text, sys_ver_flag text, sys_inited text, memo text, branch_no text not null, oper_id text, " +
-                    "primary key (branch_no, sys_var_id))";
+                cmd.CommandText = "CREATE TABLE IF NOT EXISTS t_sys_system (sys_var_id VARCHAR(50) NOT NULL, sys_var_name VARCHAR(100), " +
+                    "sys_var_value VARCHAR(500), is_changed VARCHAR(2), sys_var_desc VARCHAR(200), sys_ver_flag VARCHAR(2), " +
+                    "sys_inited VARCHAR(2), memo VARCHAR(200), branch_no VARCHAR(20) NOT NULL, oper_id VARCHAR(20), " +
+                    "PRIMARY KEY (branch_no, sys_var_id))";
                 cmd.ExecuteNonQuery();
             }
         }
