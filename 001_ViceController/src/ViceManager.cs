@@ -269,16 +269,16 @@ namespace ViceController
                                 serverUriBuilder.Append(_ipcPortName);
                                 serverUriBuilder.Append("/");
                                 serverUriBuilder.Append(processId);     //+processId
-                                serverUriBuilder.Append(processName);   //+processName
-                                serverUriBuilder.Append(branchNo);      //+branchNo
-                                serverUriBuilder.Append(posId);         //+posId
+                                serverUriBuilder.Append(processName.Trim());   //+processName
+                                serverUriBuilder.Append(branchNo.Trim());      //+branchNo
+                                serverUriBuilder.Append(posId.Trim());         //+posId
                                 _serverUri = serverUriBuilder.ToString();
 
                             }
                             catch (Exception exp)
                             {
                                 // Dispose clears _viceProcess, which ends the wait loop below on
-                                // its first pass, so code 4 stands.
+                                // its first pass; the timeout check then leaves code 4 in place.
                                 exceptionMsg = exp.Message;
                                 _return = 4; //副屏启动异常
                                 Dispose();
@@ -310,7 +310,7 @@ namespace ViceController
                         } while (_viceProcess != null && (DateTime.Now <= initTime));
 
                         // On timeout the started process is closed so IsOn reads false again.
-                        if (!isChannelOk)
+                        if (!isChannelOk && _return != 4)
                         {
                             /*--------------------------------------------------*/
                             Dispose(); //临时加上，解决客屏初始化时服务器连接失败的问题 add 2013-04-16             

@@ -312,7 +312,7 @@ namespace ViceDisplay
                 // it again even when saving throws.
                 btnSave.Enabled = false;
                 // A new object is filled from the controls; the field loaded in Load is not
-                // changed by saving.
+                // changed by saving, and gives the background picture, which has no control.
                 SettingParam sParam = new SettingParam();
                 sParam.IsUseVice = chbDouble.Checked;
                 sParam.ShowWeightInfo = chbWeight.Checked;
@@ -356,6 +356,7 @@ namespace ViceDisplay
                 sParam.WelcomeMsg = txtWelcome.Text;
                 sParam.QRCodePath = txtQR_Code.Text;
                 sParam.LogoPath = txtLogo.Text;
+                sParam.BkgPicPath = this.sParam.BkgPicPath;
 
                 int result = sManager.SaveSetting(sParam);
                 // For these product versions any nonzero result is reported as a plain failure;

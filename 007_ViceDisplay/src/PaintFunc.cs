@@ -239,9 +239,8 @@ namespace ViceDisplay {
                 }
 
                 if (item.AffixModel != null) {
-                    // The affix is placed just after this item's own width plus 17, ignoring
-                    // startX, so its position comes out right only for an item starting at 0.
-                    RectangleF affixDrawRect = new RectangleF(drawRect.Width + 17, drawRect.Y, item.AffixModel.TextStyle.Width, drawRect.Height);
+                    // The affix is placed just after this item's own drawing rectangle.
+                    RectangleF affixDrawRect = new RectangleF(drawRect.X + drawRect.Width, drawRect.Y, item.AffixModel.TextStyle.Width, drawRect.Height);
                     Graphics.DrawString(item.AffixModel.Text, item.AffixModel.TextStyle.TextFont, item.AffixModel.TextStyle.FontBrush, affixDrawRect, item.AffixModel.TextStyle.TextFormat);
                 }
 

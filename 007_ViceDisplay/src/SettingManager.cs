@@ -107,6 +107,7 @@ namespace ViceDisplay
                 //显示模块关键字列表
                 List<string> readKey = new List<string>();
                 readKey.Add("show_item_list");
+                readKey.Add("show_weight_info");
 
                 Dictionary<string, List<string>> sysParam = null;
                 //读取显示模块参数设置配置文件
@@ -121,6 +122,10 @@ namespace ViceDisplay
                         // When the key holds several values, the last one wins. Only exactly "1"
                         // counts as true; "true" or " 1" count as false.
                         sParam.IsShowItemList = tempValue[tempValue.Count - 1] == "1";
+                    }
+                    if (sysParam.TryGetValue("show_weight_info", out tempValue) && tempValue != null && tempValue.Count > 0)
+                    {
+                        sParam.ShowWeightInfo = tempValue[tempValue.Count - 1] == "1";
                     }
                 }
                 #endregion
@@ -184,6 +189,11 @@ namespace ViceDisplay
             else if (StartParam.ProductVer == ProductVerType.ESHOP5)
             {
                 sParam = this.LoadESHOP5Setting();
+            }
+            // The TD editions keep the weight-box flag in SysParms; every other edition in the XML.
+            if (sParam != null && StartParam.ProductVer != ProductVerType.TDLS && StartParam.ProductVer != ProductVerType.TDCY)
+            {
+                sParam.ShowWeightInfo = this.LoadVitalSettingFromXML().ShowWeightInfo;
             }
             // Null only when the edition matched no branch. Every edition loader returns a
             // non-null object, even after an exception.
@@ -1116,6 +1126,8 @@ namespace ViceDisplay
                     result = this.SaveESHOP5Setting(sParam);
                 }
             }
+            // The next LoadSetting (show_vice) reads the saved settings afresh.
+            this.Setting = null;
             // 1 when nothing was attempted. Otherwise this is the edition saver's code, where 0
             // means every store was written.
             return result;
@@ -1209,6 +1221,7 @@ namespace ViceDisplay
                 // SISString.TryToDecimal, which falls back to 1.5 when parsing fails.
                 tempValueList.Add(sParam.PlayPicSpeed.ToString());
                 saveValues.Add("play_pic_speed", tempValueList);
+                saveValues.Add("show_weight_info", new List<string> { sParam.ShowWeightInfo ? "1" : "0" });
 
                 // The old INI lists are cleared only after the XML write succeeds. This way the
                 // same lists are never lost from both the old store and the new one.
@@ -1254,7 +1267,7 @@ namespace ViceDisplay
             writeDbValues.Add("device_double_module", sParam.IsUseVice ? "1" : "0");
             writeDbValues.Add("device_display_item_pic", sParam.IsUseItemPic ? "1" : "0");
             writeDbValues.Add("device_double_FullScreen", sParam.IsFullScreenPlay ? "1" : "0");
-            // ShowWeightInfo is saved only by this edition. The other savers do not write it.
+            // This edition keeps ShowWeightInfo in SysParms; the other savers write it to the XML.
             writeDbValues.Add("device_showWeightInfo", sParam.ShowWeightInfo ? "1" : "0");
 
             //保存参数到数据库
@@ -1380,6 +1393,7 @@ namespace ViceDisplay
             tempValueList = new List<string>();
             tempValueList.Add(sParam.PlayPicSpeed.ToString());
             saveValues.Add("play_pic_speed", tempValueList);
+            saveValues.Add("show_weight_info", new List<string> { sParam.ShowWeightInfo ? "1" : "0" });
 
             // Nothing else is written for this edition, so the result is just the XML outcome.
             if (XmlFile.Write(saveValues) != 0)
@@ -1449,6 +1463,7 @@ namespace ViceDisplay
             tempValueList = new List<string>();
             tempValueList.Add(sParam.PlayPicSpeed.ToString());
             saveValues.Add("play_pic_speed", tempValueList);
+            saveValues.Add("show_weight_info", new List<string> { sParam.ShowWeightInfo ? "1" : "0" });
 
             if (XmlFile.Write(saveValues) != 0)
             {
@@ -1534,6 +1549,7 @@ namespace ViceDisplay
             tempValueList = new List<string>();
             tempValueList.Add(sParam.PlayPicSpeed.ToString());
             saveValues.Add("play_pic_speed", tempValueList);
+            saveValues.Add("show_weight_info", new List<string> { sParam.ShowWeightInfo ? "1" : "0" });
 
             // As with the other file-only editions, the result reflects only the XML write.
             if (XmlFile.Write(saveValues) != 0)
@@ -1603,6 +1619,7 @@ namespace ViceDisplay
             tempValueList = new List<string>();
             tempValueList.Add(sParam.PlayPicSpeed.ToString());
             saveValues.Add("play_pic_speed", tempValueList);
+            saveValues.Add("show_weight_info", new List<string> { sParam.ShowWeightInfo ? "1" : "0" });
 
             // The result reflects only the XML write.
             if (XmlFile.Write(saveValues) != 0)
@@ -1673,6 +1690,7 @@ namespace ViceDisplay
             tempValueList = new List<string>();
             tempValueList.Add(sParam.PlayPicSpeed.ToString());
             saveValues.Add("play_pic_speed", tempValueList);
+            saveValues.Add("show_weight_info", new List<string> { sParam.ShowWeightInfo ? "1" : "0" });
 
             if (XmlFile.Write(saveValues) != 0)
             {
