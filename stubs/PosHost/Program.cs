@@ -20,6 +20,7 @@ namespace PosHost
                     return ViceHost.Run(rest);
                 case "backoffice":
                     return BackOfficeHost.Run(rest);
+                case "wxpay": return WxpayHost.Run(rest);
                 default:
                     Console.Error.WriteLine("usage: PosHost <vice> ...  (see README.md)");
                     return 64;
