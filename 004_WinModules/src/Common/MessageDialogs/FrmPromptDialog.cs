@@ -53,10 +53,10 @@ namespace WinModules.Common.MessageDialogs
             this.bannerButtons.Height = 50;
             this.bannerButtons.Name = "bannerButtons";
             this.bannerButtons.Controls.Add(this.btnConfirm);
+            this.bannerButtons.Resize += delegate { LayoutButtons(); };
             // 
             // btnConfirm
             // 
-            this.btnConfirm.Anchor = AnchorStyles.Top;
             this.btnConfirm.DialogResult = DialogResult.OK;
             this.btnConfirm.FlatStyle = FlatStyle.Flat;
             this.btnConfirm.BackColor = Color.FromArgb(61, 120, 204);
@@ -91,13 +91,6 @@ namespace WinModules.Common.MessageDialogs
         protected virtual void LayoutButtons()
         {
             btnConfirm.Location = new Point((bannerButtons.Width - btnConfirm.Width) / 2, 8);
-        }
-
-        protected override void OnResize(EventArgs e)
-        {
-            base.OnResize(e);
-            if (bannerButtons != null)
-                LayoutButtons();
         }
 
         public string Prompt

@@ -76,7 +76,7 @@ namespace Microsoft.WinControls.Common
         }
 
         /// <summary>
-        /// A borderless form over the owner's area showing the owner's own picture darkened.
+        /// A borderless form over the owner's area showing what the screen shows there, darkened.
         /// </summary>
         private static Form CreateMask(Control _owner, Rectangle _area)
         {
@@ -89,12 +89,14 @@ namespace Microsoft.WinControls.Common
             mask.BackColor = Color.FromArgb(90, 90, 90);
             try
             {
+                _owner.Refresh();
                 Bitmap picture = new Bitmap(_area.Width, _area.Height);
-                Rectangle client = _owner is Form ? new Rectangle(Point.Empty, _area.Size) : _owner.ClientRectangle;
-                _owner.DrawToBitmap(picture, client);
                 using (Graphics g = Graphics.FromImage(picture))
                 using (Brush brush = new SolidBrush(Color.FromArgb(128, 0, 0, 0)))
+                {
+                    g.CopyFromScreen(_area.Location, Point.Empty, _area.Size);
                     g.FillRectangle(brush, 0, 0, _area.Width, _area.Height);
+                }
                 mask.BackgroundImage = picture;
             }
             catch (Exception)
