@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.WinControls.Common;
 
 namespace Microsoft.WinControls.Default
 {
@@ -18,16 +17,26 @@ namespace Microsoft.WinControls.Default
         private int m_fastKeys;
         private int m_scanLength;
 
-        public event EventHandler InputPromptChanged;
-
         public string InputPrompt
         {
             get { return m_inputPrompt; }
-            set
+            set { m_inputPrompt = value; Invalidate(); }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            Invalidate();
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            // WM_PAINT: the prompt is drawn over the empty box.
+            if (m.Msg == 0x000F && TextLength == 0 && !string.IsNullOrEmpty(m_inputPrompt))
             {
-                m_inputPrompt = value;
-                if (InputPromptChanged != null)
-                    InputPromptChanged(this, EventArgs.Empty);
+                using (Graphics g = CreateGraphics())
+                    TextRenderer.DrawText(g, m_inputPrompt, Font, ClientRectangle, Color.DarkGray, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
             }
         }
 
@@ -73,7 +82,6 @@ namespace Microsoft.WinControls.Default
     public class TextBoxUC : UserControl
     {
         private readonly TextBoxEx m_textBox;
-        private readonly Label lblPrompt;
         private readonly Label lblClear;
         private Color m_borderColor = Color.Silver;
         private bool m_isShowClearButton;
@@ -86,12 +94,6 @@ namespace Microsoft.WinControls.Default
             m_textBox.Name = "textBox";
             m_textBox.BorderStyle = BorderStyle.None;
             m_textBox.Dock = DockStyle.Fill;
-            lblPrompt = new Label();
-            lblPrompt.Name = "lblPrompt";
-            lblPrompt.ForeColor = Color.DarkGray;
-            lblPrompt.BackColor = Color.White;
-            lblPrompt.AutoSize = false;
-            lblPrompt.Click += delegate { m_textBox.Focus(); };
             lblClear = new Label();
             lblClear.Name = "lblClear";
             lblClear.Text = "×";
@@ -102,13 +104,10 @@ namespace Microsoft.WinControls.Default
             lblClear.TextAlign = ContentAlignment.MiddleCenter;
             lblClear.Visible = false;
             lblClear.Click += delegate { m_textBox.Text = ""; m_textBox.Focus(); };
-            this.Controls.Add(lblPrompt);
             this.Controls.Add(m_textBox);
             this.Controls.Add(lblClear);
             m_textBox.TextChanged += delegate { RefreshFace(); };
-            m_textBox.InputPromptChanged += delegate { RefreshFace(); };
             m_textBox.Enter += delegate { if (IsSelectTextWhenEnter) m_textBox.SelectAll(); };
-            m_textBox.Resize += delegate { RefreshFace(); };
         }
 
         public TextBoxEx TextBox { get { return m_textBox; } }
@@ -166,14 +165,7 @@ namespace Microsoft.WinControls.Default
 
         private void RefreshFace()
         {
-            bool isEmpty = m_textBox.TextLength == 0;
-            lblClear.Visible = m_isShowClearButton && !isEmpty;
-            lblPrompt.Text = m_textBox.InputPrompt;
-            lblPrompt.Font = m_textBox.Font;
-            lblPrompt.Bounds = m_textBox.Bounds;
-            lblPrompt.Visible = isEmpty && !string.IsNullOrEmpty(m_textBox.InputPrompt);
-            if (lblPrompt.Visible)
-                lblPrompt.BringToFront();
+            lblClear.Visible = m_isShowClearButton && m_textBox.TextLength > 0;
         }
 
         protected override void OnPaint(PaintEventArgs e)
