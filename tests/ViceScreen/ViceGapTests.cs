@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Remoting.Channels;
 using System.Windows.Forms;
 using Front.Tests.Common;
 using ViceController;
@@ -98,8 +99,25 @@ namespace Front.Tests.ViceScreen
                 }
             };
             MethodInfo main = typeof(FrmMain).Assembly.GetType("ViceDisplay.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
-            main.Invoke(null, new object[] { new[] { edition, "Server=localhost,1", "01", "01", posId, "1001",
-                Process.GetCurrentProcess().Id.ToString(), SelfName, Guid.NewGuid().ToString(), "0", securityOnline } });
+            // The display process holds no channel of its own before FrmMain opens one; the till's
+            // client channel, opened in this process by other tests, is set aside meanwhile.
+            IChannel till = ChannelServices.GetChannel("unix");
+            if (till != null)
+            {
+                ChannelServices.UnregisterChannel(till);
+            }
+            try
+            {
+                main.Invoke(null, new object[] { new[] { edition, "Server=localhost,1", "01", "01", posId, "1001",
+                    Process.GetCurrentProcess().Id.ToString(), SelfName, Guid.NewGuid().ToString(), "0", securityOnline } });
+            }
+            finally
+            {
+                if (till != null)
+                {
+                    ChannelServices.RegisterChannel(till, false);
+                }
+            }
             Assert.Equal(debugEditor, editorShown);
             Assert.True(mainShown);
             Assert.NotNull(StartParam.SecurityOnline);
