@@ -20,9 +20,10 @@ namespace PosHost
                     return ViceHost.Run(rest);
                 case "backoffice":
                     return BackOfficeHost.Run(rest);
-                case "wxpay": return WxpayHost.Run(rest);
+                case "wxpay":
+                    return WxpayHost.Run(rest);
                 default:
-                    Console.Error.WriteLine("usage: PosHost <vice> ...  (see README.md)");
+                    Console.Error.WriteLine("usage: PosHost <vice|wxpay|backoffice> ...  (see README.md)");
                     return 64;
             }
         }
