@@ -98,7 +98,8 @@ namespace ViceDisplay
         /// </summary>
         public SettingParam LoadVitalSettingFromXML()
         {
-            // Only IsShowItemList is read here. Every other field keeps its SettingParam default.
+            // Only IsShowItemList and ShowWeightInfo are read here. Every other field keeps its
+            // SettingParam default.
             // A failed read or an exception still returns this object, never null.
             SettingParam sParam = new SettingParam();
             try
