@@ -7,6 +7,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using dorredex;
+using Front.Tests.Common;
 using Xunit;
 
 namespace Front.Tests.Dorredex
@@ -44,8 +45,8 @@ namespace Front.Tests.Dorredex
         public void ShowTop_ShowsTheMessage_DefaultButtonAnswers()
         {
             var results = new DialogResult[4];
-            MessageBoxes boxes;
-            using (boxes = new MessageBoxes())
+            ModalWatcher boxes;
+            using (boxes = new ModalWatcher { Answer = null })
             {
                 results[0] = MU.ShowYNtop("是否退款？");
                 results[1] = MU.ShowOKCancel_top("是否撤销？");
@@ -53,7 +54,7 @@ namespace Front.Tests.Dorredex
                 results[3] = MU.ShowOK_top("交易成功");
             }
             Assert.Equal(new[] { DialogResult.Yes, DialogResult.OK, DialogResult.Yes, DialogResult.OK }, results);
-            Assert.Equal(new[] { "是否退款？", "是否撤销？", "是否重试？", "交易成功" }, boxes.Texts);
+            Assert.Equal(new[] { "是否退款？", "是否撤销？", "是否重试？", "交易成功" }, boxes.Messages);
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using dorredex;
+using Front.Tests.Common;
 using Xunit;
 
 namespace Front.Tests.Dorredex
@@ -63,13 +64,13 @@ namespace Front.Tests.Dorredex
             GParam.InArgs = args;
 
             long rc;
-            MessageBoxes boxes;
-            using (boxes = new MessageBoxes())
+            ModalWatcher boxes;
+            using (boxes = new ModalWatcher { Answer = null })
                 rc = GInit.InitSystem();
 
             Assert.Equal(-1, rc);
             Assert.StartsWith(errMsg, GParam.ErrMsg);
-            Assert.Equal(box == null ? new string[0] : new[] { box }, boxes.Texts);
+            Assert.Equal(box == null ? new string[0] : new[] { box }, boxes.Messages);
         }
     }
 }
