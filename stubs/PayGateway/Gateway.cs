@@ -17,7 +17,7 @@ using Newtonsoft.Json.Linq;
 
 namespace PayGateway
 {
-    public class Gateway : IDisposable
+    public partial class Gateway : IDisposable
     {
         public const int DefaultLegacyPort = 18916;
         public const int DefaultV2Port = 18917;

@@ -66,7 +66,7 @@ namespace PayGateway
         }
     }
 
-    public class OrderBook
+    public partial class OrderBook
     {
         readonly Dictionary<string, Order> _orders = new Dictionary<string, Order>();
         readonly Dictionary<string, Order> _byTransaction = new Dictionary<string, Order>();
