@@ -2,7 +2,6 @@
 namespace Microsoft.WinControls.ComModel { }
 namespace Microsoft.WinControls.Composite.Simple { }
 namespace Microsoft.WinControls.Common.Notify.Responsive { }
-namespace Microsoft.WinControls.Designers.CacheDao { }
 namespace Microsoft.WinControls.Designers.CacheDao.Schema { }
 namespace Microsoft.WinControls.Designers.Designer.Serializer { }
 namespace Microsoft.WinControls.Designers.Element.PropertyEditor.DefaultFace { }
