@@ -25,7 +25,8 @@ namespace PosHost
     {
         const string Usage = "usage: PosHost backoffice order|records [data.json]\n" +
                              "       PosHost backoffice prompt|confirm|yesno <prompt> [note]\n" +
-                             "       PosHost backoffice error <errKey> <errMessage>";
+                             "       PosHost backoffice error <errKey> <errMessage>\n" +
+                             "       PosHost backoffice label [manage|edit] [labelId] [cache.db]";
 
         public static int Run(string[] a)
         {
@@ -89,6 +90,8 @@ namespace PosHost
                     result = UIAssistorEx.ShowYesNoWidthOffset(arg1, arg2);
                     Console.WriteLine("Result={0}", result);
                     break;
+                case "label":
+                    return BackOfficeLabel.Run(arg1, arg2, a.Length > 3 ? a[3] : "");
                 case "error":
                     UIAssistorEx.ShowError(new SQLResult<object> { ErrKey = arg1, ErrMessage = arg2 });
                     Console.WriteLine("Result=Shown");

@@ -119,7 +119,7 @@ namespace WinModules.LabelBuilder.LabelManage
         /// </summary>
         private void StartDrag()
         {
-            if (!m_isDraging)
+            if (!m_isDraging || tree.SelectedNode == null)
             {
                 return;
             }
@@ -152,9 +152,10 @@ namespace WinModules.LabelBuilder.LabelManage
             elementConfig.Text = fieldConfig.DisplayName;
             elementConfig.FieldName = fieldConfig.FieldName;
             // The config rides in the Tag of a button created only as drag data. The button is
-            // never added to a tool strip.
+            // never added to a tool strip; the drag starts from the tree, as Mono's
+            // ToolStripItem.DoDragDrop does nothing.
             ToolStripButton tbb = new ToolStripButton() { Tag = elementConfig };
-            tbb.DoDragDrop(tbb, DragDropEffects.Copy | DragDropEffects.Move);
+            tree.DoDragDrop(tbb, DragDropEffects.Copy | DragDropEffects.Move);
         }
 
         private void ResetDrag()

@@ -141,6 +141,18 @@ namespace WinModules.LabelBuilder.LabelManage
             }
         }
 
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            // 退出 is disabled while the label has changes, so closing with them (title bar ×)
+            // asks here what Exit would ask.
+            if (this.DialogResult != DialogResult.OK && toolPanel != null && toolPanel.CurrentLabel != null && labelEditor.designer.IsModify
+                && UIAssistorEx.ShowConfirm("数据已变更，真的放弃修改吗？") != DialogResult.OK)
+            {
+                e.Cancel = true;
+            }
+            base.OnFormClosing(e);
+        }
+
         protected override bool ProcessCmdKey(ref Message _msg, Keys _keyData)
         {
             // While a property value is being edited, keys are not passed to the designer, so

@@ -115,7 +115,7 @@ namespace WinModules.LabelBuilder.LabelManage
             this.tbbCurrentTime.Name = "tbbCurrentTime";
             this.tbbCurrentTime.Size = new System.Drawing.Size(23, 24);
             this.tbbCurrentTime.Text = "当前时间";
-            this.tbbCurrentTime.ToolTipText = "固定文本（按住鼠标【拖动】可添加至标签）";
+            this.tbbCurrentTime.ToolTipText = "当前时间（按住鼠标【拖动】可添加至标签）";
             this.tbbCurrentTime.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tbbItem_mouseDown);
             // 
             // tbbPicture
@@ -259,7 +259,7 @@ namespace WinModules.LabelBuilder.LabelManage
             this.tbbClearBackground.Name = "tbbClearBackground";
             this.tbbClearBackground.Size = new System.Drawing.Size(76, 24);
             this.tbbClearBackground.Text = "清除背景";
-            this.tbbClearBackground.ToolTipText = "设置背景（标签底图）";
+            this.tbbClearBackground.ToolTipText = "清除背景（标签底图）";
             // 
             // ccDesigner
             // 

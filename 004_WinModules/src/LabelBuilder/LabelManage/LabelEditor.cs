@@ -83,10 +83,11 @@ namespace WinModules.LabelBuilder.LabelManage
         }
         public LabelData GetData()
         {
-            // Paper data is written into the object from the last ShowData, so that call must have
-            // had a non-null label.
+            // Paper data is written into the object from the last ShowData; with no label shown
+            // there is none.
             LabelData result = this.m_labelData;
-            result.PaperData = designer.GetData();
+            if (result != null)
+                result.PaperData = designer.GetData();
             return result;
         }
         public object GetSelectedObjects()
@@ -109,11 +110,12 @@ namespace WinModules.LabelBuilder.LabelManage
             DesignerElementConfig config = new DesignerElementConfig();
             config.ElementType = (DesignerElementType)Enum.Parse(typeof(DesignerElementType), name);
             config.AutoSize = config.ElementType == DesignerElementType.Label || config.ElementType == DesignerElementType.Picture;
-            // The button itself is the drag data, so its element config travels in Tag.
+            // The button itself is the drag data, so its element config travels in Tag. The drag
+            // starts from the tool strip: Mono's ToolStripItem.DoDragDrop does nothing.
             btn.Tag = config;
             if (btn != null)
             {
-                btn.DoDragDrop(btn, DragDropEffects.Copy | DragDropEffects.Move);
+                this.toolbar.DoDragDrop(btn, DragDropEffects.Copy | DragDropEffects.Move);
             }
         }
 

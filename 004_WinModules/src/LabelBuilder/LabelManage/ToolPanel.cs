@@ -77,7 +77,7 @@ namespace WinModules.LabelBuilder.LabelManage
             bool change = (existCurrLabel && (isModify || isNewLabel));
 
             this.tbbAdd.Enabled = false;
-            this.tbbEdit.Enabled = existCurrLabel;
+            this.tbbEdit.Enabled = false;
             this.tbbDelete.Enabled = false;
             this.tbbExport.Enabled = existCurrLabel;
             this.tbbImport.Enabled = false;
@@ -200,7 +200,7 @@ namespace WinModules.LabelBuilder.LabelManage
         private void Import()
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Title = "标签导出";
+            dialog.Title = "标签导入";
             dialog.DefaultExt = "txt";
             dialog.Filter = "普通文本|*.txt";
             dialog.SupportMultiDottedExtensions = false;
@@ -244,10 +244,10 @@ namespace WinModules.LabelBuilder.LabelManage
 
         private void Save()
         {
-            this.manager.Save();
+            bool saved = this.manager.Save();
             this.frmMain.SetEnabled();
-            // In edit mode a save also sets the form result to OK.
-            if (this.frmMain.Caller == "edit")
+            // In edit mode a successful save also sets the form result to OK.
+            if (saved && this.frmMain.Caller == "edit")
             {
                 this.frmMain.DialogResult = DialogResult.OK;
             }
