@@ -6,8 +6,8 @@ namespace Microsoft.WinControls.Default
 {
     /// <summary>
     /// Tree view that draws its own node text (the current node on CurrentNodeBackColor at
-    /// CurrentNodeBackOpacity, TextOffsetX from the icon) and calls AfterMouseDown after a mouse
-    /// press. The binding members (DataSource, ...Member, ...Value) are kept for the designer.
+    /// CurrentNodeBackOpacity, TextOffsetX from the icon) and makes the pressed node current and
+    /// calls AfterMouseDown after a press. The binding members (DataSource, ...Member, ...Value) are kept for the designer.
     /// </summary>
     public class TreeViewEx : TreeView
     {
@@ -40,6 +40,10 @@ namespace Microsoft.WinControls.Default
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            // The pressed node becomes the current one at once (Mono's tree waits for the release).
+            TreeNode node = this.GetNodeAt(e.Location);
+            if (node != null)
+                this.SelectedNode = node;
             base.OnMouseDown(e);
             if (AfterMouseDown != null)
                 AfterMouseDown(this, e);

@@ -66,7 +66,7 @@ namespace Microsoft.WinControls.Designers
         }
 
         /// <summary>
-        /// Shows a copy of the paper (null: an empty paper of the default size).
+        /// Shows a copy of the paper (null: none, the paper is hidden).
         /// </summary>
         public void ShowData(PaperData _paper)
         {
@@ -78,6 +78,7 @@ namespace Microsoft.WinControls.Designers
                     AddElement(config);
             }
             ApplyPaper();
+            paper.Visible = m_data != null;
             IsModify = false;
             Changed();
         }

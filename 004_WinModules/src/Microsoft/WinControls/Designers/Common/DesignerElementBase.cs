@@ -104,7 +104,9 @@ namespace Microsoft.WinControls.Designers.Common
                 ZXing.BarcodeWriter writer = new ZXing.BarcodeWriter();
                 writer.Format = (ZXing.BarcodeFormat)(Config.ApplyBarCodeFormat != 0 ? Config.ApplyBarCodeFormat : Config.DefaultBarCodeFormat);
                 writer.Options = new ZXing.Common.EncodingOptions { Width = _size.Width, Height = _size.Height, Margin = 0 };
-                return writer.Write(BarcodeSample);
+                // Copied to 32 bpp: Mono draws ZXing's 24 bpp bitmap on screen as nothing.
+                using (Bitmap barcode = writer.Write(BarcodeSample))
+                    return new Bitmap(barcode);
             }
             catch (Exception)
             {
