@@ -63,9 +63,9 @@ namespace Front.Tests.WinModules
         }
 
         /// <summary>The designer as the back office opens it.</summary>
-        FrmMain Open(string _caller, LabelData _label)
+        FrmMain Open(string _caller, LabelData _label, LabelProxyBase _proxy = null)
         {
-            m_frm = new FrmMain { Caller = _caller, InitLabelData = _label, Proxy = new StoreLabelProxy(), IsOnlyShowCloseButton = _caller == "edit" };
+            m_frm = new FrmMain { Caller = _caller, InitLabelData = _label, Proxy = _proxy ?? new StoreLabelProxy(), IsOnlyShowCloseButton = _caller == "edit" };
             m_frm.Show();
             // Runs the loop a while: the state refresh follows, and the watcher takes the window as seen.
             m_watcher.WaitFor(() => false, 300);
@@ -266,6 +266,22 @@ namespace Front.Tests.WinModules
             AssertEnabled(new[] { "tbbExport", "tbbSave", "tbbReject" });
             SelectDialogTests.ClickItem(Tools, "tbbSave");
             Assert.Equal(2, new LabelDao().SelectList().Data.Count);
+        }
+
+        class RefusingProxy : StoreLabelProxy
+        {
+            public override SQLResult<LabelData> Insert(LabelData _label) { return new SQLResult<LabelData> { ErrKey = "DbError", ErrMessage = "磁盘已满" }; }
+        }
+
+        [Fact]
+        public void EditMode_StoreRefusesTheSave_ErrorShownAndTheDesignerStaysOpen()
+        {
+            Open("edit", new LabelData { IsNew = true, LabelName = "价签", PaperData = new PaperData() }, new RefusingProxy());
+            SelectDialogTests.ClickItem(Tools, "tbbSave");
+            Assert.Equal(new[] { "系统运行出错!\r\n详细：磁盘已满" }, m_watcher.Messages);
+            Assert.Equal(DialogResult.None, m_frm.DialogResult);
+            Assert.True(m_frm.Result.IsNew);
+            AssertEnabled(new[] { "tbbSave" });
         }
 
         static IEnumerable<Control> AllControls(Control _root)
