@@ -234,6 +234,7 @@ namespace PayGateway
                 status = 405;
                 return "POST only";
             }
+            if (path.StartsWith("/zalreno/")) return Json(Zalreno(path.Substring(9), body));
             if (legacy && path.StartsWith("/wxpay/")) return Json(Legacy(path.Substring(7), body));
             if (!legacy && path.StartsWith("/api/")) return Json(V2(path.Substring(5), body));
             if (!legacy && path == "/WxAgent/H5Pay")

@@ -176,7 +176,7 @@ namespace PayGateway
         /// 6 NOTENOUGH, 7 AUTHCODEEXPIRE, 8 USERPAYING until reversed/closed, 9 USERPAYING for N
         /// queries and then SUCCESS. An empty code is allowed only when allowNoCode (face pay).
         /// </summary>
-        public JObject Pay(Fields f, string tradeType, bool allowNoCode)
+        public JObject Pay(Fields f, string tradeType, bool allowNoCode, string codePattern = "^1[0-5][0-9]{16}$")
         {
             lock (this)
             {
@@ -185,7 +185,7 @@ namespace PayGateway
                 if (f["out_trade_no"] == "") return Err("PARAM_ERROR", "out_trade_no不能为空");
                 if (f.Int("total_fee") <= 0) return Err("PARAM_ERROR", "total_fee金额不正确");
                 string code = f["auth_code"];
-                if (!(allowNoCode && code == "") && !Regex.IsMatch(code, "^1[0-5][0-9]{16}$"))
+                if (!(allowNoCode && code == "") && !Regex.IsMatch(code, codePattern))
                     return Err("AUTH_CODE_INVALID", "付款码无效，请重新扫码");
                 Order o = Lookup(f);
                 if (o != null)
