@@ -18,9 +18,15 @@ namespace DalreVo
 
         public static string RSAEncrypt(string content)
         {
+            return RSAEncrypt(content, GParam.v2_rsa_public_key);
+        }
+
+        /// <summary>The same with a key given by the caller (005's own setting).</summary>
+        public static string RSAEncrypt(string content, string publicKey)
+        {
             using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
             {
-                rsa.ImportParameters(ReadPublicKey(Convert.FromBase64String(GParam.v2_rsa_public_key)));
+                rsa.ImportParameters(ReadPublicKey(Convert.FromBase64String(publicKey)));
                 byte[] plain = Encoding.UTF8.GetBytes(content);
                 int block = rsa.KeySize / 8 - 11;
                 MemoryStream ms = new MemoryStream();

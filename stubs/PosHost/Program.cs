@@ -22,6 +22,8 @@ namespace PosHost
                     return BackOfficeHost.Run(rest);
                 case "wxpay":
                     return WxpayHost.Run(rest);
+                case "zalreno":
+                    return ZalrenoHost.Run(rest);
                 default:
                     Console.Error.WriteLine("usage: PosHost <vice|wxpay|backoffice> ...  (see README.md)");
                     return 64;

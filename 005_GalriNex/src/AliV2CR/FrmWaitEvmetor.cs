@@ -5,14 +5,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using EvmetorWxpayWCF;
 using System.Threading;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using Jalvino.V2Https;
 using ZalreNo;
 using System.Net;
-using LibBarcodePay;
 using GalriNex;
 using swiftpass.utils;
 
@@ -345,8 +343,8 @@ namespace AliV2CR
             JsonSerializerSettings jsettings = new JsonSerializerSettings();
             jsettings.DefaultValueHandling = DefaultValueHandling.Ignore;
             QueryRst = string.Empty;
-            string _u_schema = "https";
-            string _u_host = "apis.payhost.example";
+            string _u_schema = GParam.v2_protocol;
+            string _u_host = GParam.domain_name;
             string _u_path = "/zalreno/v2tradeQuery";
             string _url2 = _u_schema + "://" + _u_host + _u_path;
             string _ran_str_a = ("RA" + Guid.NewGuid().ToString("N").Substring(0, 16));
@@ -573,8 +571,8 @@ namespace AliV2CR
             ZalreNoInfo payin = _payinfo;
             JsonSerializerSettings jsettings = new JsonSerializerSettings();
             jsettings.DefaultValueHandling = DefaultValueHandling.Ignore;//忽略空值
-            string _u_schema = "https";
-            string _u_host = "apis.payhost.example";
+            string _u_schema = GParam.v2_protocol;
+            string _u_host = GParam.domain_name;
             string _u_path = "/zalreno/v2tradepay";
             string _url2 = _u_schema + "://" + _u_host + _u_path;
             string _ran_str_a = ("RA" + Guid.NewGuid().ToString("N").Substring(0, 16));
@@ -725,8 +723,8 @@ namespace AliV2CR
             {
                 JsonSerializerSettings jsettings = new JsonSerializerSettings();
                 jsettings.DefaultValueHandling = DefaultValueHandling.Ignore;//忽略空值
-                string _u_schema = "https";
-                string _u_host = "apis.payhost.example";
+                string _u_schema = GParam.v2_protocol;
+                string _u_host = GParam.domain_name;
                 string _u_path = "/zalreno/v2traderefund";
                 string _url2 = _u_schema + "://" + _u_host + _u_path;
                 string _ran_str_a = ("RA" + Guid.NewGuid().ToString("N").Substring(0, 16));
@@ -890,7 +888,7 @@ namespace AliV2CR
                 {
                     Directory.CreateDirectory(dir_path);
                 }
-                string fname = "ZalreNoHistoryOrder_" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
+                string fname = "ZalreNoHistoryOrder_" + DateTime.UtcNow.AddHours(8).ToString("yyyy-MM-dd") + ".txt";
                 string file_path = Path.Combine(dir_path, fname);
                 if (File.Exists(file_path))
                 {
@@ -1113,7 +1111,7 @@ namespace AliV2CR
                 if (!string.IsNullOrEmpty(retinfo.code))
                 {
                     //碰到需要查询的错误，由查询自行处理
-                    if (ZalreNo.ZalreNoUtil.ContainsSpecMsg(retinfo.msg) && GParam._curPayCliOperType == PayCliOperType.Pay)
+                    if (ZalreNo.ZalreNoUtil.ContainsSpecMsg(retinfo.msg) && GParam._curPayCliOperType == PayClientOperType.Common)
                     {
                         return false;
                     }
@@ -1150,7 +1148,7 @@ namespace AliV2CR
                 string dir_path = Path.Combine(
                     Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName)
                     , "ZalreNoHistoryOrder");
-                string fname = "ZalreNoHistoryOrder_" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
+                string fname = "ZalreNoHistoryOrder_" + DateTime.UtcNow.AddHours(8).ToString("yyyy-MM-dd") + ".txt";
                 string file_path = Path.Combine(dir_path, fname);
                 if (File.Exists(file_path))
                 {
@@ -1237,6 +1235,7 @@ namespace AliV2CR
                     }
                 }
                 _exit = true;
+                ManualCancel = true;
                 this.DialogResult = DialogResult.Cancel;
             }
             catch (Exception ex)

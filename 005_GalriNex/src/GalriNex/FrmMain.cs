@@ -14,6 +14,7 @@ namespace GalriNex {
 	using ZalreNo;
 	using SpeechLib;
 	using GalriNex.Properties;
+	using PublicCtl;
 
 	public class FrmMain : Form {
 		private bool isBusy = false;
@@ -66,6 +67,7 @@ namespace GalriNex {
 			}
 		}
 		public FrmMain(ZalreNoInfo payin, PayReturnToProduct rtin) {
+			this.InitializeComponent();
 			this.payinfo = payin;
 			this.RT = rtin;
 		}

@@ -393,7 +393,7 @@ namespace GalriNex
                 IntPtr AliWin = SINativeMethods.FindWindow(null, this.Text);
                 SINativeMethods.SetForegroundWindow(AliWin);
 
-                if (frmWait.trade_status == ZalreNoTradeStatus.SUCCESS)
+                if (frmWait.trade_status == ZalreNoTradeStatus.TRADE_SUCCESS)
                 {
                     _isCancel = false;
                     EnvExit();
@@ -432,7 +432,7 @@ namespace GalriNex
                 frmWait.TopMost = true;
                 frmWait.ShowDialog();
                 TopMost = true;
-                if (frmWait.trade_status == ZalreNoTradeStatus.SUCCESS)
+                if (frmWait.trade_status == ZalreNoTradeStatus.TRADE_SUCCESS)
                 {
                     _isCancel = false;
                     EnvExit();
@@ -572,7 +572,7 @@ namespace GalriNex
                 frmWait.QueryThenCloseWin = true;
                 frmWait.ShowDialog();
                 TopMost = true;
-                if (frmWait.trade_status == ZalreNoTradeStatus.SUCCESS)
+                if (frmWait.trade_status == ZalreNoTradeStatus.TRADE_SUCCESS)
                 {
                     // EnvExit copies payinfo fields into RT only where RT is still empty. These
                     // assignments must therefore come before EnvExit. A value the wait form
@@ -785,7 +785,7 @@ namespace GalriNex
                     frmWait.QueryThenCloseWin = true;
                     //不缓存的界面，如果调用者顶置，界面也要跟着顶置
                     frmWait.ShowDialog();
-                    if (frmWait.trade_status == ZalreNoTradeStatus.SUCCESS)
+                    if (frmWait.trade_status == ZalreNoTradeStatus.TRADE_SUCCESS)
                     {
                         // Same rule as in CheckOder: payinfo must be filled before EnvExit copies
                         // it into RT. Fields already set in RT are kept.
@@ -864,8 +864,8 @@ namespace GalriNex
                 modelReq.request_time = DateTime.UtcNow.AddHours(8).ToString("yyyy-MM-dd HH:mm:ss");
                 modelReq.nonce_str = Guid.NewGuid().ToString("N");
                 string p = JsonConvert.SerializeObject(modelReq);
-                string protocal = "https";
-                const string host = "apis.payservice.example";
+                string protocal = GParam.v2_protocol;
+                string host = GParam.map_domain_name;
                 const string uri = "/zalreno/OrderNoMap";
                 string url = protocal + "://" + host + uri;
                 GLog.WLog("OrderNoMapRsp开始");

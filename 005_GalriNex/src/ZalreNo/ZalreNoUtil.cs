@@ -42,7 +42,7 @@ namespace ZalreNo
             string dts = System.DateTime.Now.ToString("yyMMddHHmmss");
             string random = string.Empty;
             Random rd = new Random();
-            for (int i = 1; i <= AliV2CR.GParam._randomNoLen; i++)
+            for (int i = 1; i <= AliV2CR.GParam.RandomNoLen; i++)
                 random += rd.Next(9);
             return zalreNoId + dts + random;
         }
@@ -251,7 +251,7 @@ namespace ZalreNo
                 string historyDirPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName), AliV2CR.GParam.HistoryOrderDirName);
                 // Only today's file is searched, by local date, so an order from an earlier day is
                 // never updated.
-                string historyFileName = AliV2CR.GParam.HistoryOrderTxtPrefix + DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
+                string historyFileName = AliV2CR.GParam.HistoryOrderTxtPrefix + DateTime.UtcNow.AddHours(8).ToString("yyyy-MM-dd") + ".txt";
                 string historyFilePath = Path.Combine(historyDirPath, historyFileName);
                 if (!File.Exists(historyFilePath))
                 {
