@@ -93,7 +93,7 @@ namespace Front.Tests.Wxpay
             if (_next < _steps.Count)
             {
                 var s = _steps[_next];
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.GetType().FullName == "DalreVo." + s.Item1 && x.Visible);
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.GetType().FullName == (s.Item1.Contains(".") ? s.Item1 : "DalreVo." + s.Item1) && x.Visible);
                 if (f != null && s.Item2(f))
                 {
                     _next++;
