@@ -155,7 +155,7 @@ namespace PayGateway
                         answer = ex.GetType().Name + ": " + ex.Message;
                     }
                     Say(start[0] + " " + path + " -> " + status + " " + Brief(answer));
-                    byte[] payload = Encoding.UTF8.GetBytes(answer);
+                    byte[] payload = (type == "application/zip" ? Encoding.GetEncoding(28591) : Encoding.UTF8).GetBytes(answer);
                     string head = "HTTP/1.1 " + status + " " + (status == 200 ? "OK" : status == 404 ? "Not Found" : status == 405 ? "Method Not Allowed" : "Error") + "\r\n"
                         + "Content-Type: " + type + "\r\nContent-Length: " + payload.Length + "\r\nConnection: close\r\n\r\n";
                     byte[] h = Encoding.ASCII.GetBytes(head);
@@ -229,6 +229,7 @@ namespace PayGateway
                 type = "text/plain;charset=utf-8";
                 return Book.CustomerPay(query + "&" + body);
             }
+            if (path.StartsWith("/PayServer/") || path.StartsWith("/api/v2trade", StringComparison.OrdinalIgnoreCase)) return Alipay(method, path, body, ref type);
             if (method != "POST")
             {
                 status = 405;
