@@ -267,9 +267,16 @@ namespace WinModules.LabelBuilder.Index
             PrintItemPresentData present = this.m_present;
             List<object> oldList = Entity.CreateList(_list, present.PrintListPresent.DataObjectType, _mapping);
             List<object> newList = new List<object>();
+            List<string> ids = this.dg.GetDataList<object>().ConvertAll(x => Entity.GetValue<string>(x, this.dg.PrimaryKeyField));
             foreach (object data in oldList)
             {
+                // Rows already in the list are skipped.
                 string id = Entity.GetValue<string>(data, this.dg.PrimaryKeyField);
+                if (ids.Contains(id))
+                {
+                    continue;
+                }
+                ids.Add(id);
                 newList.Add(data);
                 // Every added row is stamped with the current print set's id, so the insert lands
                 // in the set the user is working on.
@@ -285,7 +292,7 @@ namespace WinModules.LabelBuilder.Index
                 }
                 else
                 {
-                    msg = string.Format("新加【{1}】条数据，【{0}】条数据已存在！", newList.Count, oldList.Count - newList.Count);
+                    msg = string.Format("新加【{0}】条数据，【{1}】条数据已存在！", newList.Count, oldList.Count - newList.Count);
                     show_time = 5000;
                 }
                 this.flashMessage.ShowMessage(msg, FlashMessageIconType.Information, show_time);
@@ -686,7 +693,7 @@ namespace WinModules.LabelBuilder.Index
             this.wsSearch.DisabledBackColor = Color.FromArgb(250, 250, 250);
             this.wsSearch.DisabledBorderColor = Color.Silver;
             this.wsSearch.DisableForeColor = SystemColors.GrayText;
-            this.wsSearch.EnterText = "222333";
+            this.wsSearch.EnterText = "";
             this.wsSearch.EnterValue = "";
             this.wsSearch.FocusBackColor = Color.FromArgb(108, 139, 211);
             this.wsSearch.FocusBorderColor = Color.Empty;

@@ -55,7 +55,7 @@ namespace WinModules.LabelBuilder.PrintBrowser
             }
         }
 
-        public void SetEnabled() { }
+        public void SetEnabled() { this.toolpanel.SetEnabled(); }
 
         private void InitFace()
         {
@@ -71,7 +71,7 @@ namespace WinModules.LabelBuilder.PrintBrowser
             PreviewBrowser browser_ = this.browser = new PreviewBrowser();
             browser_.Dock = System.Windows.Forms.DockStyle.Fill;
             this.areaRight.Controls.Add(browser_);
-            // Called after the panels exist; it currently does nothing.
+            // Called after the panels exist.
             this.SetEnabled();
         }
 
@@ -267,7 +267,6 @@ namespace WinModules.LabelBuilder.PrintBrowser
             this.bannerTop.Name = "bannerTop";
             this.bannerTop.Size = new System.Drawing.Size(1006, 40);
             this.bannerTop.TabIndex = 2;
-            this.bannerTop.Visible = false;
             // 
             // FrmMain
             // 

@@ -31,6 +31,11 @@ namespace WinModules.LabelBuilder.PrintBrowser
         {
             InitializeComponent();
             this.frmMain = _frmMain;
+            // Margins, spacing, offsets and columns had the default range 0-100, so a label's or a
+            // cached value beyond it threw; offsets may also move the labels left or up.
+            foreach (NumericUpDown number in new NumericUpDown[] { txtPaperMarginTop, txtPaperMarginLeft, txtPaperMarginRight, txtPaperMarginBottom, txtLabelRowSpace, txtLabelColSpace, txtLabelColCount, txtLabelOffsetX, txtLabelOffsetY })
+                number.Maximum = 999999;
+            txtLabelOffsetX.Minimum = txtLabelOffsetY.Minimum = -999999;
         }
 
         #region 属性

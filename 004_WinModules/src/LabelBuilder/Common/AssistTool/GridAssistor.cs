@@ -9,7 +9,7 @@ namespace WinModules.LabelBuilder.Common.AssistTool
     {
         /// <summary>
         /// Gives the grid the presentation's columns, check and key fields and the module's grid
-        /// look; CreateStyleColumns then builds the columns.
+        /// look, and builds the columns (CreateStyleColumns, again after later cross columns).
         /// </summary>
         public static void SetGridStyle(this DataGridViewEx _grid, GridPresentData _present)
         {
@@ -24,6 +24,7 @@ namespace WinModules.LabelBuilder.Common.AssistTool
             _grid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             _grid.ColumnHeadersDefaultCellStyle.BackColor = Color.FromArgb(240, 240, 240);
             _grid.GridColor = Color.Gainsboro;
+            _grid.CreateStyleColumns();
         }
     }
 }
