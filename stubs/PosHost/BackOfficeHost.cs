@@ -26,7 +26,8 @@ namespace PosHost
         const string Usage = "usage: PosHost backoffice order|records [data.json]\n" +
                              "       PosHost backoffice prompt|confirm|yesno <prompt> [note]\n" +
                              "       PosHost backoffice error <errKey> <errMessage>\n" +
-                             "       PosHost backoffice label [manage|edit] [labelId] [cache.db]";
+                             "       PosHost backoffice label [manage|edit] [labelId] [cache.db]\n" +
+                             "       PosHost backoffice print [data.json] [cache.db]";
 
         public static int Run(string[] a)
         {
@@ -92,6 +93,8 @@ namespace PosHost
                     break;
                 case "label":
                     return BackOfficeLabel.Run(arg1, arg2, a.Length > 3 ? a[3] : "");
+                case "print":
+                    return BackOfficePrint.Run(arg1, arg2);
                 case "error":
                     UIAssistorEx.ShowError(new SQLResult<object> { ErrKey = arg1, ErrMessage = arg2 });
                     Console.WriteLine("Result=Shown");
