@@ -36,7 +36,7 @@ namespace PayGateway
             g.Log += line => Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " " + line);
             g.Start();
             g.ListenPayServer(payServerPort);
-            Console.WriteLine("PayGateway ready legacy=http://127.0.0.1:" + legacyPort + "/ v2=http://127.0.0.1:" + v2Port + "/");
+            Console.WriteLine("PayGateway ready legacy=http://127.0.0.1:" + legacyPort + "/ v2=http://127.0.0.1:" + v2Port + "/ payserver=http://127.0.0.1:" + payServerPort + "/");
             Console.Out.Flush();
             Thread.Sleep(Timeout.Infinite);
             return 0;

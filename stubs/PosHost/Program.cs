@@ -22,10 +22,12 @@ namespace PosHost
                     return BackOfficeHost.Run(rest);
                 case "wxpay":
                     return WxpayHost.Run(rest);
+                case "alipay":
+                    return AlipayHost.Run(rest);
                 case "zalreno":
                     return ZalrenoHost.Run(rest);
                 default:
-                    Console.Error.WriteLine("usage: PosHost <vice|wxpay|backoffice> ...  (see README.md)");
+                    Console.Error.WriteLine("usage: PosHost <vice|wxpay|alipay|backoffice> ...  (see README.md)");
                     return 64;
             }
         }

@@ -12,6 +12,7 @@ using Newtonsoft.Json;
 using ThoughtWorks.QRCode.Codec;
 using SpeechLib;
 using System.Diagnostics;
+using DalreVo;
 
 namespace ObneNex
 {
@@ -21,6 +22,7 @@ namespace ObneNex
 
         public FrmMain(AlipayV2PayInfo inpayinfo, Ali2ReturnToProduct inrt)
         {
+            GParam.Init(inpayinfo);
             InitializeComponent();
             payinfo = inpayinfo;
             RT = inrt;
@@ -216,6 +218,10 @@ namespace ObneNex
                 else if (payinfo.interface_type == 11) //无界面退款
                 {
                     RefundNoUI();
+                    EnvExit();
+                }
+                else
+                {
                     EnvExit();
                 }
             }
@@ -567,6 +573,7 @@ namespace ObneNex
                 if (fWx.trade_status == alipayv2_trade_state.TRADE_SUCCESS)
                 {
                     _isCancel = false;
+                    _refund_id = payinfo.out_request_no;
                     EnvExit();
                 }
                 else

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Newtonsoft.Json;
+using DalreVo;
 
 namespace ObneNex
 {
@@ -199,8 +200,8 @@ namespace ObneNex
             QueryRst = string.Empty;
             JsonSerializerSettings settings = new JsonSerializerSettings();
             settings.DefaultValueHandling = DefaultValueHandling.Ignore;
-            string scheme = "https";
-            string host = "api.pay-gateway.example";
+            string scheme = GParam.v2_protocol;
+            string host = GParam.domain_name;
             string path = "/api/v2tradeQuery";
             string url = scheme + "://" + host + path;
             string randomA = "RA" + Guid.NewGuid().ToString("N").Substring(0, 16);
@@ -390,8 +391,8 @@ namespace ObneNex
         {
             JsonSerializerSettings settings = new JsonSerializerSettings();
             settings.DefaultValueHandling = DefaultValueHandling.Ignore;
-            string scheme = "https";
-            string host = "api.pay-gateway.example";
+            string scheme = GParam.v2_protocol;
+            string host = GParam.domain_name;
             string path = "/api/V2TradePay";
             string url = scheme + "://" + host + path;
             string randomA = "RA" + Guid.NewGuid().ToString("N").Substring(0, 16);
@@ -443,6 +444,7 @@ namespace ObneNex
                 {
                     throw new Exception("随机字符串B不相等！");
                 }
+                strRst = JsonConvert.SerializeObject(result);
             }
             return strRst;
         }
@@ -544,8 +546,8 @@ namespace ObneNex
                 _strRefund = "";
                 JsonSerializerSettings settings = new JsonSerializerSettings();
                 settings.DefaultValueHandling = DefaultValueHandling.Ignore;
-                string scheme = "https";
-                string host = "api.pay-gateway.example";
+                string scheme = GParam.v2_protocol;
+                string host = GParam.domain_name;
                 string path = "/api/v2traderefund";
                 string url = scheme + "://" + host + path;
                 string randomA = "RA" + Guid.NewGuid().ToString("N").Substring(0, 16);
@@ -608,6 +610,8 @@ namespace ObneNex
                 if (!string.IsNullOrEmpty(rsp.code) && rsp.code.Trim().ToUpper() == "10000")
                 {
                     _trade_status = alipayv2_trade_state.TRADE_SUCCESS;
+                    RT.trade_no = rsp.trade_no;
+                    RT.out_request_no = payinfo.out_request_no;
                     Close();
                     return;
                 }
@@ -737,6 +741,7 @@ namespace ObneNex
             if (btnOK.Visible)
             {
                 _exit = true;
+                ManualCancel = true;
                 Close();
                 return;
             }
@@ -961,6 +966,7 @@ namespace ObneNex
             {
                 lblMsg.Text = "已关闭此交易，顾客未付款！\r\n请告知顾客，并与顾客确认！\r\n";
                 _trade_status = alipayv2_trade_state.TRADE_CLOSED;
+                DelLast();
                 LabelReturnMsg = "交易已被关闭，顾客未付款！若要收款，请重新扫码！";
                 Close();
                 return;
