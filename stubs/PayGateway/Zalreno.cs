@@ -87,6 +87,7 @@ namespace PayGateway
                     }
                 case "v2traderefund":
                     {
+                        f["total_fee"] = ""; // total_amount of a refund is the amount refunded
                         JObject z = ZalrenoAnswer(Book.RefundOrder(f), f);
                         // A merchant on the SwiftPass channel (its key given): the channel takes the refund
                         // but answers SYSTEMERROR; traderefundQuery tells the outcome.

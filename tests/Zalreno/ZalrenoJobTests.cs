@@ -169,12 +169,12 @@ namespace Front.Tests.Zalreno
         [Fact]
         public void J7_CashierCancelsWhileWaiting_DialogReturns()
         {
-            // Rule 8: the customer never confirms. The cancel button comes after 10 s; the second
+            // Rule 8: the customer never confirms. The cancel button comes after 30 s (the default); the second
             // cancel asks once more and returns to the till.
             ZalreNoInfo p = Info("J7");
             p.BarcodeAutoEnter = "1";
             p.auth_code = gw.Code("1380", 18);
-            PayReturnToProduct rt = Run(p, new Till(60)
+            PayReturnToProduct rt = Run(p, new Till(90)
                 .On("AliV2CR.FrmWaitEvmetor", f => Till.Get<Button>(f, "btnExit").Enabled, f => Till.Call(f, "btnExit_Click", null, EventArgs.Empty))
                 .On("AliV2CR.FrmWaitEvmetor", f => Till.Get<Button>(f, "btnOK").Visible, f => Till.Call(f, "btnExit_Click", null, EventArgs.Empty)));
             Assert.Equal(0, rt.tradeflag);
@@ -228,6 +228,19 @@ namespace Front.Tests.Zalreno
             Assert.Equal(401, height);
             Assert.Equal(1, rt.tradeflag);
             Assert.Equal(code, gw.Gateway.Book.Find(rt.out_trade_no).AuthCode);
+        }
+
+        [Fact]
+        public void Refund_MoreThanPaid_RefundFeeInvalid()
+        {
+            ZalreNoInfo p = Info("E2", "0.02");
+            p.interface_type = 1;
+            p.out_trade_no = Paid("E2").out_trade_no;
+            Till till = new Till();
+            PayReturnToProduct rt = Run(p, till);
+            Assert.Equal(0, rt.tradeflag);
+            Assert.Contains(till.Messages, m => m.Contains("REFUND_FEE_INVALID"));
+            Assert.Empty(gw.Gateway.Book.Find(p.out_trade_no).Refunds);
         }
 
         [Fact]
