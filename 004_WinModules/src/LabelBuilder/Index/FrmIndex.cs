@@ -171,10 +171,12 @@ namespace WinModules.LabelBuilder.Index
             this.toolPanel.Dock = DockStyle.Top;
             this.printList = new PrintList(this, this.toolPanel.toolbar);
             this.printList.Dock = DockStyle.Fill;
-            this.Controls.Add(this.printList);
-            this.Controls.Add(this.navigator);
+            // Docked from the last control to the first: title bar, tool bar, tree, list.
             this.Controls.Add(this.toolPanel);
-            this.Controls.SetChildIndex(this.baseHeadPanel, 0);
+            this.Controls.Add(this.navigator);
+            this.Controls.Add(this.printList);
+            this.Controls.SetChildIndex(this.toolPanel, 0);
+            this.Controls.SetChildIndex(this.navigator, 0);
             this.Controls.SetChildIndex(this.printList, 0);
         }
 

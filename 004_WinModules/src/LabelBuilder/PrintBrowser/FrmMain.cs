@@ -67,6 +67,8 @@ namespace WinModules.LabelBuilder.PrintBrowser
             PrintSetup setup_ = this.setup = new PrintSetup(this);
             setup_.Dock = System.Windows.Forms.DockStyle.Fill;
             this.areaLeft.Controls.Add(setup_);
+            // Scrolls when the window, with its tool bar shown, is lower than the panel's blocks.
+            setup_.AutoScrollMinSize = new System.Drawing.Size(0, setup_.Padding.Vertical + System.Linq.Enumerable.Sum(System.Linq.Enumerable.Cast<System.Windows.Forms.Control>(setup_.Controls), x => x.Height));
             //browser
             PreviewBrowser browser_ = this.browser = new PreviewBrowser();
             browser_.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -64,9 +64,18 @@ namespace WinModules.LabelBuilder.PrintBrowser
                 this.SetDocument(document);
         }
 
+        /// <summary>
+        /// Shows the document's pages. Mono hands a document previewed with the print dialog's
+        /// printer settings to the printer once more, so a copy with the default settings is shown.
+        /// </summary>
         public void SetDocument(LabelPrintDocument _document)
         {
-            this.preview.Document = _document;
+            LabelPrintDocument document = new LabelPrintDocument();
+            document.DocumentName = _document.DocumentName;
+            document.Mode = _document.Mode;
+            document.Config = _document.Config;
+            document.Data = _document.Data;
+            this.preview.Document = document;
             this.preview.StartPage = 0;
             this.preview.InvalidatePreview();
         }
