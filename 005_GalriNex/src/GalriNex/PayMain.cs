@@ -48,7 +48,6 @@ namespace GalriNex
             //超时时间最小为10
             GParam.CancelButtonEnableTrigger = Math.Max(10, SIString.TryInt(SIIniFile.GetLocalSysParam(GParam.IniSectionName, "EnableCancelBtnTimeOut", "30", GParam.ZalreNoOtherIniFname)));
             GParam.httpTimeOut = GParam.CancelButtonEnableTrigger - 1;
-            GParam._MainEscCfm = SIIniFile.GetLocalSysParam(GParam.IniSectionName, "MainEscCfm", "0", GParam.ZalreNoOtherIniFname);
 
             PayReturnToProduct rt = new PayReturnToProduct();
             JalvinoPayInput.PayReq = payinfo;
