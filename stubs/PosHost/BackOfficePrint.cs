@@ -20,7 +20,7 @@ using WinModules.LabelBuilder.Index;
 
 namespace PosHost
 {
-    static class BackOfficePrint
+    public static class BackOfficePrint
     {
         /// <summary>
         /// print [data.json] [cache.db]
@@ -169,7 +169,8 @@ namespace PosHost
         public override SQLResult<List<object>> Select(PrintItemQuery _query)
         {
             PrintSetRow set = this.Store.Find(_query.OwnerData);
-            return new SQLResult<List<object>> { Data = set.Items.Cast<object>().ToList() };
+            // Copies, as a database hands out: changes are kept by Update.
+            return new SQLResult<List<object>> { Data = set.Items.Select(x => JsonConvert.DeserializeObject<PrintItemRow>(JsonConvert.SerializeObject(x))).Cast<object>().ToList() };
         }
 
         /// <summary>
