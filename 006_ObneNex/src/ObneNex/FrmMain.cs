@@ -92,7 +92,7 @@ namespace ObneNex
                 if (string.IsNullOrEmpty(payinfo.app_id) || string.IsNullOrEmpty(payinfo.app_id.Trim()))
                 {
                     MessageBox.Show("app_id参数为空！");
-                    Application.Exit();
+                    EnvExit();
                     return;
                 }
 
