@@ -34,7 +34,7 @@ namespace Microsoft.WinControls.Default.FlashPanel
 
         public void ShowMessage(string _message, FlashMessageIconType _icon, int _showMs)
         {
-            this.lblMessage.Text = (this.IsShowIcon && _icon != FlashMessageIconType.None ? "ⓘ " : "") + _message;
+            this.lblMessage.Text = _message;
             this.lblMessage.ForeColor = _icon == FlashMessageIconType.Error || _icon == FlashMessageIconType.Warning ? Color.Red : Color.FromArgb(61, 120, 204);
             if (this.IsAutoSize)
             {
