@@ -89,5 +89,29 @@ namespace Front.Tests.Alipay
             Assert.Equal("CLOSED", gw.Gateway.Book.Find(p.out_trade_no).State);
             Assert.False(File.Exists(Path.Combine(gw.Dir, "AliLastQueryOrder.ini")));
         }
+
+        [Fact]
+        public void CloseFails_CashierGivesUp_WindowReturnsToTill()
+        {
+            string other = Path.Combine(gw.Dir, "ZalreNoOther.ini");
+            DalreVo.SIIniFile.SetLocalSysParam("cfg", "EnableCancelBtnTimeOut", "10", other);
+            AlipayV2PayInfo p = Pay("E5");
+            p.server_ip = "127.0.0.2"; // the PayServer (close) is not there; the V2 API is
+            DateTime start = DateTime.Now;
+            Ali2ReturnToProduct rt;
+            try
+            {
+                rt = Run(p, new Till(60)
+                    .On("ObneNex.FrmMain", null, f => Till.Scan(f, "288000000000000000"))
+                    .On("ObneNex.FrmWaitWx", f => Till.Get<Button>(f, "btnExit").Enabled, f => Till.Call(f, "btnExit_Click", null, EventArgs.Empty))
+                    .On("ObneNex.FrmWaitWx", f => Till.Get<Button>(f, "btnOK").Visible, f => Till.Call(f, "btnExit_Click", null, EventArgs.Empty)));
+            }
+            finally
+            {
+                File.Delete(other);
+            }
+            Assert.Equal(0, rt.tradeflag);
+            Assert.True((DateTime.Now - start).TotalSeconds < 40);
+        }
     }
 }
