@@ -331,5 +331,31 @@ namespace Front.Tests.WinModules
                 Assert.Equal("QR_CODE", Field<ComboBox>(frm.setup, "cmbFormat").Text);
             });
         }
+
+        [Fact]
+        public void LabelPrintDocument_CopiesGridTurnAndValidation()
+        {
+            PrintSetupData config = new PrintSetupData();
+            LabelPrintDocument document = new LabelPrintDocument { Config = config };
+            Assert.Equal("请选择标签！", document.ValidateData(config));
+            config.LabelSetupData.LabelData = m_label;
+            config.PaperSetupData.Width = 100;
+            config.PaperSetupData.Height = 70;
+            config.LabelSetupData.RowCount = 1;
+            config.LabelSetupData.ColCount = 2;
+            // Two 60 mm labels need 120 mm.
+            Assert.StartsWith("每行打印2个标签需要纸张宽度120mm", document.ValidateData(config));
+            // Turned, they are 40 mm wide: 40 + 10 + 40 = 90 mm.
+            config.LabelSetupData.ReverseAngle = 270;
+            config.LabelSetupData.ColSpace = 10;
+            Assert.Equal("", document.ValidateData(config));
+
+            // No copies of the first row, 2 and 3 of the others: 5 labels, 2 a page.
+            document.Data = new List<object> { new PrintItemRow { ItemNo = "1", PrintCount = 0 }, new PrintItemRow { ItemNo = "2", PrintCount = 2 }, new PrintItemRow { ItemNo = "3", PrintCount = 3 } };
+            PreviewPrintController controller = new PreviewPrintController();
+            document.PrintController = controller;
+            document.Print();
+            Assert.Equal(3, controller.GetPreviewPageInfo().Length);
+        }
     }
 }
