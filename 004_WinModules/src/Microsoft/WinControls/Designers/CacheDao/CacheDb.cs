@@ -1,4 +1,6 @@
+using System;
 using System.Data.SQLite;
+using Microsoft.Common;
 using System.IO;
 using Microsoft.WinControls.Common;
 
@@ -29,6 +31,25 @@ namespace Microsoft.WinControls.Designers.CacheDao
                 cmd.ExecuteNonQuery();
             }
             return conn;
+        }
+
+        /// <summary>
+        /// Runs the work on an open connection; an error comes back in the result (ErrKey "DbError").
+        /// </summary>
+        public static void Run<T>(SQLResult<T> _result, Action<SQLiteConnection> _work)
+        {
+            try
+            {
+                using (SQLiteConnection conn = Open())
+                {
+                    _work(conn);
+                }
+            }
+            catch (Exception ex)
+            {
+                _result.ErrKey = "DbError";
+                _result.ErrMessage = ex.Message;
+            }
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace Microsoft.WinControls.Designers.CacheDao.Label
         public SQLResult<LabelData> SelectById(LabelQuery _query)
         {
             SQLResult<LabelData> result = new SQLResult<LabelData>();
-            Run(result, delegate (SQLiteConnection conn)
+            CacheDb.Run(result, delegate (SQLiteConnection conn)
             {
                 List<LabelData> list = Read(CacheDb.Command(conn, Columns + " WHERE label_id = @id", "@id", _query.LabelId));
                 result.Data = list.Count > 0 ? list[0] : null;
@@ -32,7 +32,7 @@ namespace Microsoft.WinControls.Designers.CacheDao.Label
         public SQLResult<List<LabelData>> SelectList()
         {
             SQLResult<List<LabelData>> result = new SQLResult<List<LabelData>>();
-            Run(result, delegate (SQLiteConnection conn)
+            CacheDb.Run(result, delegate (SQLiteConnection conn)
             {
                 result.Data = Read(CacheDb.Command(conn, Columns + " ORDER BY label_id"));
             });
@@ -42,7 +42,7 @@ namespace Microsoft.WinControls.Designers.CacheDao.Label
         public SQLResult<LabelData> Insert(LabelData _label)
         {
             SQLResult<LabelData> result = new SQLResult<LabelData>();
-            Run(result, delegate (SQLiteConnection conn)
+            CacheDb.Run(result, delegate (SQLiteConnection conn)
             {
                 CacheDb.Command(conn, "INSERT INTO t_label (label_name, paper_data) VALUES (@name, @paper)",
                     "@name", _label.LabelName, "@paper", JsonTool.Serialize(_label.PaperData)).ExecuteNonQuery();
@@ -56,7 +56,7 @@ namespace Microsoft.WinControls.Designers.CacheDao.Label
         public SQLResult<LabelData> Update(LabelData _label)
         {
             SQLResult<LabelData> result = new SQLResult<LabelData>();
-            Run(result, delegate (SQLiteConnection conn)
+            CacheDb.Run(result, delegate (SQLiteConnection conn)
             {
                 int count = CacheDb.Command(conn, "UPDATE t_label SET label_name = @name, paper_data = @paper WHERE label_id = @id",
                     "@name", _label.LabelName, "@paper", JsonTool.Serialize(_label.PaperData), "@id", _label.LabelId).ExecuteNonQuery();
@@ -73,7 +73,7 @@ namespace Microsoft.WinControls.Designers.CacheDao.Label
         public SQLResult<object> Delete(LabelQuery _query)
         {
             SQLResult<object> result = new SQLResult<object>();
-            Run(result, delegate (SQLiteConnection conn)
+            CacheDb.Run(result, delegate (SQLiteConnection conn)
             {
                 result.Data = CacheDb.Command(conn, "DELETE FROM t_label WHERE label_id = @id", "@id", _query.LabelId).ExecuteNonQuery();
             });
@@ -95,22 +95,6 @@ namespace Microsoft.WinControls.Designers.CacheDao.Label
                 }
             }
             return list;
-        }
-
-        private static void Run<T>(SQLResult<T> _result, Action<SQLiteConnection> _work)
-        {
-            try
-            {
-                using (SQLiteConnection conn = CacheDb.Open())
-                {
-                    _work(conn);
-                }
-            }
-            catch (Exception ex)
-            {
-                _result.ErrKey = "DbError";
-                _result.ErrMessage = ex.Message;
-            }
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Microsoft.WinControls.Designers.CacheDao.Print
         public SQLResult<List<PrintSetupData>> SelectList(long _tenantId, long _branchId)
         {
             SQLResult<List<PrintSetupData>> result = new SQLResult<List<PrintSetupData>>();
-            Run(result, delegate (SQLiteConnection conn)
+            CacheDb.Run(result, delegate (SQLiteConnection conn)
             {
                 result.Data = new List<PrintSetupData>();
                 SQLiteCommand cmd = CacheDb.Command(conn, "SELECT setup_id, setup_data FROM t_print_setup WHERE tenant_id = @tenant AND branch_id = @branch ORDER BY setup_name",
@@ -47,7 +47,7 @@ namespace Microsoft.WinControls.Designers.CacheDao.Print
         public SQLResult<PrintSetupData> Insert(PrintSetupData _data)
         {
             SQLResult<PrintSetupData> result = new SQLResult<PrintSetupData>();
-            Run(result, delegate (SQLiteConnection conn)
+            CacheDb.Run(result, delegate (SQLiteConnection conn)
             {
                 if (IsNameUsed(conn, _data))
                 {
@@ -69,7 +69,7 @@ namespace Microsoft.WinControls.Designers.CacheDao.Print
         public SQLResult<PrintSetupData> Update(PrintSetupData _data)
         {
             SQLResult<PrintSetupData> result = new SQLResult<PrintSetupData>();
-            Run(result, delegate (SQLiteConnection conn)
+            CacheDb.Run(result, delegate (SQLiteConnection conn)
             {
                 int count = CacheDb.Command(conn, "UPDATE t_print_setup SET setup_name = @name, setup_data = @data WHERE setup_id = @id",
                     "@name", _data.SetupName, "@data", ToJson(_data), "@id", _data.SetupId).ExecuteNonQuery();
@@ -98,22 +98,6 @@ namespace Microsoft.WinControls.Designers.CacheDao.Print
             PrintSetupData copy = (PrintSetupData)Serial.Copy(_data);
             copy.LabelSetupData.LabelData = null;
             return JsonTool.Serialize(copy);
-        }
-
-        private static void Run<T>(SQLResult<T> _result, Action<SQLiteConnection> _work)
-        {
-            try
-            {
-                using (SQLiteConnection conn = CacheDb.Open())
-                {
-                    _work(conn);
-                }
-            }
-            catch (Exception ex)
-            {
-                _result.ErrKey = "DbError";
-                _result.ErrMessage = ex.Message;
-            }
         }
     }
 }
