@@ -178,7 +178,7 @@ namespace Front.Tests.Wxpay
                 using (new Till()
                     .On("FrmMain", null, f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.F7)))
                     .On("FrmVoiceSelect", null, f => { Till.Get<CheckBox>(f, "chkEnable").Checked = true; Till.Call(f, "btnOk_Click", null, EventArgs.Empty); })
-                    .On("FrmMain", f => Application.OpenForms.Count == 1, f => Till.Scan(f, PaysNow)))
+                    .On("FrmMain", f => Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 1, f => Till.Scan(f, PaysNow)))
                 {
                     rt = Run(p);
                 }

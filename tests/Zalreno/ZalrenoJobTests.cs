@@ -199,7 +199,7 @@ namespace Front.Tests.Zalreno
                 PayReturnToProduct rt = Run(Info("J9", "2.30"), new Till()
                     .On("GalriNex.FrmMain", null, f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.F7)))
                     .On("GalriNex.FrmVoiceSelect", null, f => { f.Controls.OfType<CheckBox>().Single().Checked = true; ((Button)f.AcceptButton).PerformClick(); })
-                    .On("GalriNex.FrmMain", f => Application.OpenForms.Count == 1, f => Till.Scan(f, code)));
+                    .On("GalriNex.FrmMain", f => Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 1, f => Till.Scan(f, code)));
                 Assert.Equal(1, rt.tradeflag);
                 for (int i = 0; i < 100 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
                 Assert.Contains("微信到账2.30元", File.ReadAllText(log));
