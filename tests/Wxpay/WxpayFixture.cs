@@ -13,8 +13,8 @@ namespace Front.Tests.Wxpay
 {
     /// <summary>
     /// The gateway stand-in for the whole collection: legacy service on 18916 (fixed in the plug-in),
-    /// V2/H5 on a free port that DalreVo.ini beside DalreVo.dll points the plug-in at. The ini is written
-    /// before the plug-in's settings are first read.
+    /// V2/H5 on a free port that DalreVo.ini beside DalreVo.dll points the plug-in at. The plug-in's
+    /// settings are read afresh after the ini is written.
     /// </summary>
     public sealed class GatewayFixture : IDisposable
     {
@@ -30,6 +30,9 @@ namespace Front.Tests.Wxpay
             string b64 = PayGateway.GatewayCrypto.Resource("gateway_public.b64").Trim();
             File.WriteAllText(Path.Combine(Dir, "DalreVo.ini"),
                 "[cfg]\nprotocol=http\ndomain_name=127.0.0.1:" + v2 + "\nrsa_index=90000001\nrsa_public_key=" + b64 + "\n");
+            // 005 and 006 stand on 003's classes, so a test of theirs may have read DalreVo.ini already:
+            // read it again.
+            typeof(GParam).TypeInitializer.Invoke(null, null);
             foreach (string f in new[] { "ZalreNoOther.ini", "WxLastQueryOrder.ini", "WxpayResult.ini", "JalvinoVoicePlay.log" })
             {
                 File.Delete(Path.Combine(Dir, f));
