@@ -3,6 +3,9 @@
 // fills the inputs from its command line or a file, calls the part's entry and prints what
 // comes back. One sub-command per part.
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 
 namespace PosHost
 {
@@ -30,6 +33,38 @@ namespace PosHost
                     Console.Error.WriteLine("usage: PosHost <vice|wxpay|alipay|backoffice> ...  (see README.md)");
                     return 64;
             }
+        }
+
+        /// <summary>The key=value pairs of the arguments and of the lines of the @files among them; blank,
+        /// # and other lines without '=' are skipped.</summary>
+        internal static IEnumerable<KeyValuePair<string, string>> Pairs(string[] a)
+        {
+            foreach (string arg in a)
+            {
+                foreach (string line in arg.StartsWith("@") ? File.ReadAllLines(arg.Substring(1)) : new[] { arg })
+                {
+                    string l = line.Trim();
+                    int eq = l.IndexOf('=');
+                    if (l.Length == 0 || l.StartsWith("#") || eq < 0)
+                    {
+                        continue;
+                    }
+                    yield return new KeyValuePair<string, string>(l.Substring(0, eq).Trim(), l.Substring(eq + 1));
+                }
+            }
+        }
+
+        /// <summary>Sets the int or string member key of info; false (and says so) when it has none.</summary>
+        internal static bool Set(object info, string key, string value)
+        {
+            PropertyInfo p = info.GetType().GetProperty(key);
+            if (p == null || (p.PropertyType != typeof(int) && p.PropertyType != typeof(string)))
+            {
+                Console.Error.WriteLine("unknown " + info.GetType().Name + " member: " + key);
+                return false;
+            }
+            p.SetValue(info, p.PropertyType == typeof(int) ? (object)int.Parse(value) : value, null);
+            return true;
         }
     }
 }

@@ -37,40 +37,18 @@ namespace PosHost
                 return 0;
             }
             WxPayInfo info = new WxPayInfo();
-            List<string> pairs = new List<string>();
-            foreach (string arg in a)
+            foreach (KeyValuePair<string, string> kv in Program.Pairs(a))
             {
-                if (arg.StartsWith("@"))
+                if (kv.Key == "goods")
                 {
-                    pairs.AddRange(File.ReadAllLines(arg.Substring(1)));
-                }
-                else
-                {
-                    pairs.Add(arg);
-                }
-            }
-            foreach (string line in pairs)
-            {
-                string l = line.Trim();
-                int eq = l.IndexOf('=');
-                if (l.Length == 0 || l.StartsWith("#") || eq < 0)
-                {
-                    continue;
-                }
-                string key = l.Substring(0, eq).Trim(), value = l.Substring(eq + 1);
-                if (key == "goods")
-                {
-                    string[] g = value.Split('|');
+                    string[] g = kv.Value.Split('|');
                     main.AddGoodsDetail(info, g[0], g.Length > 1 ? g[1] : "", g.Length > 2 ? g[2] : "1", g.Length > 3 ? g[3] : "0");
                     continue;
                 }
-                PropertyInfo p = typeof(WxPayInfo).GetProperty(key);
-                if (p == null)
+                if (!Program.Set(info, kv.Key, kv.Value))
                 {
-                    Console.Error.WriteLine("unknown WxPayInfo member: " + key);
                     return 64;
                 }
-                p.SetValue(info, p.PropertyType == typeof(int) ? (object)int.Parse(value) : value, null);
             }
             WxReturnToProduct rt = main.Main(info);
             foreach (PropertyInfo p in typeof(WxReturnToProduct).GetProperties())

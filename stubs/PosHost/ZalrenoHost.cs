@@ -3,8 +3,6 @@
 // member of the returned PayReturnToProduct, one key=value per line.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using System.Reflection;
 using GalriNex;
 
@@ -20,22 +18,12 @@ namespace PosHost
                 return 64;
             }
             ZalreNoInfo info = new ZalreNoInfo();
-            foreach (string line in a.SelectMany(x => x.StartsWith("@") ? File.ReadAllLines(x.Substring(1)) : new[] { x }))
+            foreach (KeyValuePair<string, string> kv in Program.Pairs(a))
             {
-                string l = line.Trim();
-                int eq = l.IndexOf('=');
-                if (l.Length == 0 || l.StartsWith("#") || eq < 0)
+                if (!Program.Set(info, kv.Key, kv.Value))
                 {
-                    continue;
-                }
-                PropertyInfo p = typeof(ZalreNoInfo).GetProperty(l.Substring(0, eq).Trim());
-                if (p == null || (p.PropertyType != typeof(int) && p.PropertyType != typeof(string)))
-                {
-                    Console.Error.WriteLine("unknown ZalreNoInfo member: " + l.Substring(0, eq));
                     return 64;
                 }
-                string value = l.Substring(eq + 1);
-                p.SetValue(info, p.PropertyType == typeof(int) ? (object)int.Parse(value) : value, null);
             }
             Console.WriteLine("app_ver={0}", PayMain.GetAppVer());
             PayReturnToProduct rt = new PayMain().Main(info);
