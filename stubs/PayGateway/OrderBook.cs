@@ -117,8 +117,9 @@ namespace PayGateway
         Order Lookup(Fields f)
         {
             Order o;
-            if (f["out_trade_no"] != "") return _orders.TryGetValue(f["out_trade_no"], out o) ? o : null;
+            // The platform's own number goes first when both are given.
             if (f["transaction_id"] != "") return _byTransaction.TryGetValue(f["transaction_id"], out o) ? o : null;
+            if (f["out_trade_no"] != "") return _orders.TryGetValue(f["out_trade_no"], out o) ? o : null;
             return null;
         }
 

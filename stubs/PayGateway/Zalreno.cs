@@ -81,7 +81,9 @@ namespace PayGateway
                         JObject a = Book.Query(f);
                         JObject z = ZalrenoAnswer(a, f);
                         string state = (string)a["trade_state"];
-                        if (state != null) z["trade_status"] = state == "SUCCESS" || state == "REFUND" ? "TRADE_SUCCESS"
+                        Order o = Book.Find((string)a["out_trade_no"]);
+                        // A fully refunded order is closed, as on the Alipay side.
+                        if (state != null) z["trade_status"] = state == "SUCCESS" || state == "REFUND" ? (o.Refunded < o.TotalFee ? "TRADE_SUCCESS" : "TRADE_CLOSED")
                             : state == "USERPAYING" ? "WAIT_BUYER_PAY" : state == "CLOSED" ? "TRADE_CLOSED" : state;
                         return z;
                     }

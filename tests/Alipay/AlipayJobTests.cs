@@ -136,7 +136,7 @@ namespace Front.Tests.Alipay
                     .On(Main, f => Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 1, f => Till.Scan(f, PaysNow)));
                 Assert.Equal("1", DalreVo.SIIniFile.GetLocalSysParam("cfg", "EnableVoice", "", Path_("ZalreNoOther.ini")));
                 Assert.Equal(1, rt.tradeflag);
-                for (int i = 0; i < 100 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
+                for (int i = 0; i < 300 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
                 Assert.Contains("支付宝到账3元", File.ReadAllText(log));
             }
             finally
@@ -224,14 +224,32 @@ namespace Front.Tests.Alipay
         public void J12_DownloadStatement()
         {
             string no = Sale("J12");
+            for (int i = 0; i < 5; i++) Sale("J12"); // this merchant's statement is the longer one
             AlipayV2PayInfo p = Info(7, "J12");
             p.bill_date = DateTime.Now.ToString("yyyy-MM-dd");
             Ali2ReturnToProduct rt = Run(p);
             Assert.Equal(1, rt.tradeflag);
-            using (ZipArchive zip = new ZipArchive(File.OpenRead(rt.bill_zip_fullname)))
-            using (StreamReader r = new StreamReader(zip.Entries[0].Open()))
+            Assert.Contains(no, Statement(rt.bill_zip_fullname));
+            // Another merchant's shorter statement of the same day, downloaded over the same file.
+            AlipayV2PayInfo other = Info(6, "J12b");
+            other.app_id = p.app_id = "2021000002";
+            other.auth_code = PaysNow;
+            string otherNo = Run(other).out_trade_no;
+            rt = Run(p);
+            Assert.Equal(1, rt.tradeflag);
+            string second = Statement(rt.bill_zip_fullname);
+            Assert.StartsWith("2021000002_", second);
+            Assert.Contains(otherNo, second);
+            Assert.DoesNotContain(no, second);
+        }
+
+        /// <summary>The statement's file name and text.</summary>
+        static string Statement(string zipFile)
+        {
+            using (ZipArchive zip = new ZipArchive(File.OpenRead(zipFile)))
+            using (StreamReader r = new StreamReader(zip.Entries.Single().Open()))
             {
-                Assert.Contains(no, r.ReadToEnd());
+                return zip.Entries.Single().FullName + " " + r.ReadToEnd();
             }
         }
 

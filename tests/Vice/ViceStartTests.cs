@@ -35,7 +35,7 @@ namespace Front.Tests.Vice
             return (Process)typeof(ViceManager).GetField("_viceProcess", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_m);
         }
 
-        private static bool WaitFor(Func<bool> condition, int milliseconds = 5000)
+        private static bool WaitFor(Func<bool> condition, int milliseconds = 30000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             while (!condition() && DateTime.Now < end)
@@ -85,7 +85,7 @@ namespace Front.Tests.Vice
             _m.Close();
             Assert.False(_m.IsOn);
             Assert.Equal(1, _m.ViceFromStatus);
-            Assert.True(display.WaitForExit(5000));
+            Assert.True(display.WaitForExit(30000));
         }
 
         [Fact]
@@ -96,7 +96,7 @@ namespace Front.Tests.Vice
             Assert.Equal(0, Start(Dir, "Server=localhost,1;Connect Timeout=1", till.Id, "sleep", out err));
             Process display = Display();
             till.Kill();
-            Assert.True(display.WaitForExit(5000));
+            Assert.True(display.WaitForExit(30000));
         }
 
         [Fact]

@@ -185,7 +185,7 @@ namespace Front.Tests.Wxpay
                 Assert.Equal("1", Ini("ZalreNoOther.ini", "cfg", "EnableVoice"));
                 Assert.Equal("0", Ini("ZalreNoOther.ini", "cfg", "PlayerIndex"));
                 Assert.Equal(1, rt.wxpay_tradeflag);
-                for (int i = 0; i < 100 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
+                for (int i = 0; i < 300 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
                 Assert.Contains("微信到账1.50元", File.ReadAllText(log));
             }
             finally

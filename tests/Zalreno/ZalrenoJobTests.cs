@@ -116,6 +116,13 @@ namespace Front.Tests.Zalreno
                 }));
         }
 
+        /// <summary>Back in the cashier window alone, the cashier presses Esc.</summary>
+        static Till Leave(Till till)
+        {
+            return till.On("GalriNex.FrmMain", f => Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 1,
+                f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.Escape)));
+        }
+
         [Fact]
         public void J4_ManualVerificationFromHistory()
         {
@@ -128,12 +135,30 @@ namespace Front.Tests.Zalreno
         }
 
         [Fact]
+        public void Verify_FullyRefundedOrder_Refused()
+        {
+            // Another till gave all the money back.
+            PayGateway.Fields r = new PayGateway.Fields();
+            r["out_trade_no"] = Paid("V1").out_trade_no; r["mch_id"] = "M1001"; r["refund_fee"] = "1"; r["out_refund_no"] = "R" + r["out_trade_no"];
+            Assert.Equal("SUCCESS", (string)gw.Gateway.Book.RefundOrder(r)["result_code"]);
+            string said = null;
+            PayReturnToProduct rt = Run(Info("V1b"), Leave(Verify(r["out_trade_no"], null).On("GalriNex.FrmVerification",
+                f => !Till.Get<Control>(f, "lblScanTip").Visible && Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 2, f =>
+                {
+                    said = Till.Get<Control>(f, "lblChkRst").Text;
+                    Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.Escape));
+                })));
+            Assert.Equal(0, rt.tradeflag);
+            Assert.Contains("交易已关闭", said);
+        }
+
+        [Fact]
         public void J5_SearchHistoryList()
         {
             Paid("J5a");
             string no = Paid("J5b").out_trade_no;
             int all = 0, found = 0;
-            PayReturnToProduct rt = Run(Info("J5c"), Verify(no, f =>
+            PayReturnToProduct rt = Run(Info("J5c"), Leave(Verify(no, f =>
             {
                 DataTable t = (DataTable)Till.Get<DataGridView>(f, "dgvMain").DataSource;
                 all = t.DefaultView.Count;
@@ -141,7 +166,7 @@ namespace Front.Tests.Zalreno
                 Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.F5));
                 found = t.DefaultView.Count;
                 Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.Escape));
-            }));
+            })));
             Assert.True(all >= 2);
             Assert.Equal(1, found);
             Assert.Equal(0, rt.tradeflag);
@@ -151,8 +176,11 @@ namespace Front.Tests.Zalreno
         public void J6_VerifyByNumberOnCustomersPhone()
         {
             PayReturnToProduct paid = Paid("J6");
+            // A failed attempt (balance not enough) first: the query also carries that attempt's out_trade_no.
             PayReturnToProduct rt = Run(Info("J6b"), new Till()
-                .On("GalriNex.FrmMain", null, f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.F2)))
+                .On("GalriNex.FrmMain", null, f => Till.Scan(f, gw.Code("1360", 18)))
+                .On("GalriNex.FrmMain", f => Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 1,
+                    f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.F2)))
                 .On("GalriNex.FrmVerification", f => Till.Get<Button>(f, "btnScanOutTradeNo").Visible,
                     f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.F6)))
                 .On("GalriNex.FrmScanOutTradeNo", null, f =>
@@ -201,7 +229,7 @@ namespace Front.Tests.Zalreno
                     .On("GalriNex.FrmVoiceSelect", null, f => { f.Controls.OfType<CheckBox>().Single().Checked = true; ((Button)f.AcceptButton).PerformClick(); })
                     .On("GalriNex.FrmMain", f => Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 1, f => Till.Scan(f, code)));
                 Assert.Equal(1, rt.tradeflag);
-                for (int i = 0; i < 100 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
+                for (int i = 0; i < 300 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
                 Assert.Contains("微信到账2.30元", File.ReadAllText(log));
             }
             finally

@@ -193,7 +193,7 @@ namespace ObneNex
             Myrq.Method = "GET";
             System.Net.HttpWebResponse myrp = (System.Net.HttpWebResponse)Myrq.GetResponse();
             System.IO.Stream st = myrp.GetResponseStream();
-            System.IO.Stream so = new System.IO.FileStream(FileFullName, System.IO.FileMode.OpenOrCreate, 
+            System.IO.Stream so = new System.IO.FileStream(FileFullName, System.IO.FileMode.Create, 
                 System.IO.FileAccess.Write);
             long totalDownloadedByte = 0;
             byte[] by = new byte[1024];
