@@ -158,7 +158,7 @@ namespace PosHost
         public override SQLResult<PrintItemPresentData> GetPresent()
         {
             GridPresentData list = new GridPresentData { DataObjectType = typeof(PrintItemRow), ParentName = "SetId", CheckColumnName = "IsChecked", PrimaryKeyField = "ItemNo" };
-            list.Columns.AddRange(new[] { new GridColumnStyle { FieldName = "IsChecked", HeaderText = "", Width = 40, IsCheck = true },
+            list.Columns.AddRange(new[] { new GridColumnStyle { FieldName = "IsChecked", HeaderText = "", Width = 40, ReadOnly = true, IsCheck = true },
                 Column("ItemNo", "货号", 120), Column("ItemName", "品名", 0), Column("Unit", "单位", 60), Column("Price", "售价", 90, true, "0.00"),
                 Column("PrintCount", "打印份数", 100, false) });
             GridPresentData search = new GridPresentData { DataObjectType = typeof(GoodsRow), PrimaryKeyField = "ItemNo" };

@@ -84,6 +84,14 @@ namespace Front.Tests.WinModules
             timer.Start();
         }
 
+        /// <summary>A window message to the control as the message loop hands it on: a key (WM_KEYDOWN) first to the key processing of the control and its form.</summary>
+        static void Send(Control _ctl, int _msg, int _wParam, int _lParam)
+        {
+            Message msg = Message.Create(_ctl.Handle, _msg, (IntPtr)_wParam, (IntPtr)_lParam);
+            if (_msg != 0x100 || !_ctl.PreProcessMessage(ref msg))
+                typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(_ctl, new object[] { msg });
+        }
+
         List<PrintItemRow> Rows { get { return m_list.dg.GetDataList<PrintItemRow>(); } }
 
         List<PrintItemRow> Stored(int _setId)
@@ -139,14 +147,17 @@ namespace Front.Tests.WinModules
         [Fact]
         public void J2_SearchBoxAddsThePickedGoods()
         {
-            m_list.wsSearch.TextBox.Text = "690100006";
+            m_list.wsSearch.TextBox.Focus();
+            m_list.wsSearch.TextBox.Text = "2kg";
             var popup = (Microsoft.WinControls.Default.DropDownIcon.FrmDropDownListOne)m_list.wsSearch.PopupForm;
-            Assert.True(m_watcher.WaitFor(() => popup.Visible && popup.dg.Rows.Count == 1));
-            Assert.Equal("农夫山泉可乐330ml", ((GoodsRow)popup.dg.Rows[0].DataBoundItem).ItemName);
-            popup.Pick();
+            Assert.True(m_watcher.WaitFor(() => popup.Visible && popup.dg.Rows.Count == 3));
+            Assert.Equal("舒肤佳洗衣液2kg", ((GoodsRow)popup.dg.Rows[0].DataBoundItem).ItemName);
+            // Keys go where the keyboard is: the box keeps it, Down enters the list at its first row, Enter adds it.
+            foreach (Keys key in new[] { Keys.Down, Keys.Enter })
+                Send(new Control[] { m_list.wsSearch.TextBox, popup.dg }.First(x => x.Focused), 0x100, (int)key, 0);
 
-            Assert.Equal("690100006", Rows.Last().ItemNo);
-            Assert.Equal(new[] { "690100006" }, ((List<object>)m_list.GetData()).Cast<PrintItemRow>().Select(x => x.ItemNo));
+            Assert.Equal("690100035", Rows.Last().ItemNo);
+            Assert.Equal(new[] { "690100035" }, ((List<object>)m_list.GetData()).Cast<PrintItemRow>().Select(x => x.ItemNo));
             Assert.Equal(1, Stored(1).Last().SetId);
             Assert.Equal("", m_list.wsSearch.TextBox.Text);
         }
@@ -177,8 +188,11 @@ namespace Front.Tests.WinModules
         {
             Field<Button>(m_list, "btnClearChecked").PerformClick();
             Assert.Empty(Rows.Where(x => x.IsChecked));
-            typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(m_list.dg, new object[] { new DataGridViewCellEventArgs(0, 1) });
+            // A click in row 2's check box: the mouse down and up (WM_LBUTTONDOWN, WM_LBUTTONUP) the grid handles.
+            Rectangle box = m_list.dg.GetCellDisplayRectangle(0, 1, false);
+            foreach (int msg in new[] { 0x201, 0x202 })
+                Send(m_list.dg, msg, msg == 0x201 ? 1 : 0, (box.Y + box.Height / 2) << 16 | box.X + box.Width / 2);
+            Assert.Equal(true, m_list.dg.Rows[1].Cells[0].EditedFormattedValue);
             Assert.Equal(new[] { "690100002" }, ((List<object>)m_list.GetData()).Cast<PrintItemRow>().Select(x => x.ItemNo));
 
             m_list.dg.Rows[0].Cells["PrintCount"].Value = 7;

@@ -63,7 +63,7 @@ namespace Microsoft.WinControls.Default.DropDownIcon
 
         /// <summary>
         /// Shows the rows, the first current;
-        /// with _isFocus the list takes the keyboard, so Enter picks it.
+        /// with _isFocus the list takes the keyboard, so Enter picks it; otherwise the owner keeps it.
         /// </summary>
         public void ShowData(List<object> _list, bool _isFocus)
         {
@@ -78,6 +78,8 @@ namespace Microsoft.WinControls.Default.DropDownIcon
                 this.Activate();
                 this.dg.Focus();
             }
+            else if (this.Owner != null)
+                this.Owner.Focus(); // Mono gives a form the keyboard when it is shown
         }
 
         /// <summary>
