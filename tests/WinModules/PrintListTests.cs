@@ -163,6 +163,17 @@ namespace Front.Tests.WinModules
         }
 
         [Fact]
+        public void J2_ScannersEntryWithOneHit_GivesTheListTheKeyboard()
+        {
+            m_list.wsSearch.TextBox.Focus();
+            // A scanner's keys come faster than a person types, and end in Enter.
+            foreach (char key in "690100005")
+                Send(m_list.wsSearch.TextBox, 0x102, key, 0);
+            Send(m_list.wsSearch.TextBox, 0x100, (int)Keys.Enter, 0);
+            Assert.True(((Microsoft.WinControls.Default.DropDownIcon.FrmDropDownListOne)m_list.wsSearch.PopupForm).dg.Focused);
+        }
+
+        [Fact]
         public void J3_OrderImportSkipsRowsAlreadyInTheList()
         {
             // PO20261201002: 690100001 (in the list), 690100032, 690100054.

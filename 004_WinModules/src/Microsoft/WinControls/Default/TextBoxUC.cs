@@ -44,16 +44,24 @@ namespace Microsoft.WinControls.Default
 
         public bool IsOnlyInputChinese { get; set; }
 
-        protected override void OnKeyPress(KeyPressEventArgs e)
+        // Enter ends the run on its key-down, before the box's KeyDown handlers search and read the tag.
+        protected override void OnKeyDown(KeyEventArgs e)
         {
-            base.OnKeyPress(e);
-            DateTime now = DateTime.Now;
-            if (e.KeyChar == '\r')
+            if (e.KeyCode == Keys.Enter)
             {
                 m_scanLength = m_fastKeys + 1;
                 m_fastKeys = 0;
             }
-            else if ((now - m_lastKey).TotalMilliseconds <= ScanKeySpanMs)
+            base.OnKeyDown(e);
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            if (e.KeyChar == '\r')
+                return;
+            DateTime now = DateTime.Now;
+            if ((now - m_lastKey).TotalMilliseconds <= ScanKeySpanMs)
             {
                 m_fastKeys++;
             }
