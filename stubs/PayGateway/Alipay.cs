@@ -101,7 +101,7 @@ namespace PayGateway
                         Order o = Book.Find((string)z["out_trade_no"]);
                         string state = (string)a["trade_state"];
                         if (state != null) z["trade_status"] = state == "USERPAYING" || state == "NOTPAY" ? "WAIT_BUYER_PAY"
-                            : (state == "SUCCESS" || state == "REFUND") && o.Refunded < o.TotalFee ? "TRADE_SUCCESS" : "TRADE_CLOSED";
+                            : o.IsPaid ? "TRADE_SUCCESS" : "TRADE_CLOSED";
                         break;
                     }
                 case "v2traderefund":

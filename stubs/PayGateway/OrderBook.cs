@@ -38,6 +38,8 @@ namespace PayGateway
         public string Token;
         public List<Refund> Refunds = new List<Refund>();
         public int Refunded { get { return Refunds.Sum(r => r.Fee); } }
+        /// <summary>Paid, and not all of it refunded.</summary>
+        public bool IsPaid { get { return (State == "SUCCESS" || State == "REFUND") && Refunded < TotalFee; } }
     }
 
     /// <summary>The request fields an operation reads (clear JSON, decrypted request_data or H5 XML).</summary>

@@ -83,8 +83,8 @@ namespace PayGateway
                         string state = (string)a["trade_state"];
                         Order o = Book.Find((string)a["out_trade_no"]);
                         // A fully refunded order is closed, as on the Alipay side.
-                        if (state != null) z["trade_status"] = state == "SUCCESS" || state == "REFUND" ? (o.Refunded < o.TotalFee ? "TRADE_SUCCESS" : "TRADE_CLOSED")
-                            : state == "USERPAYING" ? "WAIT_BUYER_PAY" : state == "CLOSED" ? "TRADE_CLOSED" : state;
+                        if (state != null) z["trade_status"] = o.IsPaid ? "TRADE_SUCCESS"
+                            : state == "SUCCESS" || state == "REFUND" || state == "CLOSED" ? "TRADE_CLOSED" : state == "USERPAYING" ? "WAIT_BUYER_PAY" : state;
                         return z;
                     }
                 case "v2traderefund":
