@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using ObneNex;
 using Xunit;
 
@@ -19,7 +17,7 @@ namespace Front.Tests.Alipay
 
         public AlipayGatewayFixture()
         {
-            int legacy = FreePort(), v2 = FreePort();
+            int legacy = Wxpay.GatewayFixture.FreePort(), v2 = Wxpay.GatewayFixture.FreePort();
             File.WriteAllText(Path.Combine(Dir, "ObneNex.ini"), "[cfg]\nprotocol=http\ndomain_name=127.0.0.1:" + v2
                 + "\nrsa_index=90000001\nrsa_public_key=" + PayGateway.GatewayCrypto.PublicKeyBase64 + "\n");
             foreach (string f in new[] { "ZalreNoOther.ini", "AliLastQueryOrder.ini", "Ali2Result.ini", "JalvinoVoicePlay.log" })
@@ -29,15 +27,6 @@ namespace Front.Tests.Alipay
             Gateway = new PayGateway.Gateway(legacy, v2);
             Gateway.Start();
             Gateway.ListenPayServer(PayGateway.Gateway.DefaultPayServerPort);
-        }
-
-        static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         public void Dispose()

@@ -133,11 +133,10 @@ namespace Front.Tests.Alipay
                 Ali2ReturnToProduct rt = RunWith(Pay("J5"), new Till()
                     .On(Main, null, f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.F7)))
                     .On("ObneNex.FrmVoiceSelect", null, f => { f.Controls.OfType<CheckBox>().First().Checked = true; ((Button)f.AcceptButton).PerformClick(); })
-                    .On(Main, f => Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 1, f => Till.Scan(f, PaysNow)));
+                    .On(Main, Till.Alone, f => Till.Scan(f, PaysNow)));
                 Assert.Equal("1", DalreVo.SIIniFile.GetLocalSysParam("cfg", "EnableVoice", "", Path_("ZalreNoOther.ini")));
                 Assert.Equal(1, rt.tradeflag);
-                for (int i = 0; i < 300 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
-                Assert.Contains("支付宝到账3元", File.ReadAllText(log));
+                Assert.Contains("支付宝到账3元", Till.ReadOnceWritten(log));
             }
             finally
             {

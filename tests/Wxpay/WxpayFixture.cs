@@ -23,10 +23,7 @@ namespace Front.Tests.Wxpay
 
         public GatewayFixture()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int v2 = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int v2 = FreePort();
             string b64 = PayGateway.GatewayCrypto.Resource("gateway_public.b64").Trim();
             File.WriteAllText(Path.Combine(Dir, "DalreVo.ini"),
                 "[cfg]\nprotocol=http\ndomain_name=127.0.0.1:" + v2 + "\nrsa_index=90000001\nrsa_public_key=" + b64 + "\n");
@@ -39,6 +36,16 @@ namespace Front.Tests.Wxpay
             }
             Gateway = new PayGateway.Gateway(18916, v2);
             Gateway.Start();
+        }
+
+        /// <summary>A port no one listens on now.</summary>
+        public static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
 
         public void Dispose()
@@ -119,6 +126,19 @@ namespace Front.Tests.Wxpay
         public static void Call(object o, string method, params object[] args)
         {
             o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>The form is the only visible window (Mono keeps hidden printing status forms open).</summary>
+        public static bool Alone(Form f)
+        {
+            return Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 1;
+        }
+
+        /// <summary>The text of a file another process writes, once it is there (30 s at most).</summary>
+        public static string ReadOnceWritten(string file)
+        {
+            for (int i = 0; i < 300 && !File.Exists(file); i++) System.Threading.Thread.Sleep(100);
+            return File.ReadAllText(file);
         }
 
         /// <summary>The cashier scans a payment code into the cashier window and presses Enter.</summary>

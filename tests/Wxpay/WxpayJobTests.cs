@@ -178,15 +178,14 @@ namespace Front.Tests.Wxpay
                 using (new Till()
                     .On("FrmMain", null, f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.F7)))
                     .On("FrmVoiceSelect", null, f => { Till.Get<CheckBox>(f, "chkEnable").Checked = true; Till.Call(f, "btnOk_Click", null, EventArgs.Empty); })
-                    .On("FrmMain", f => Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 1, f => Till.Scan(f, PaysNow)))
+                    .On("FrmMain", Till.Alone, f => Till.Scan(f, PaysNow)))
                 {
                     rt = Run(p);
                 }
                 Assert.Equal("1", Ini("ZalreNoOther.ini", "cfg", "EnableVoice"));
                 Assert.Equal("0", Ini("ZalreNoOther.ini", "cfg", "PlayerIndex"));
                 Assert.Equal(1, rt.wxpay_tradeflag);
-                for (int i = 0; i < 300 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
-                Assert.Contains("微信到账1.50元", File.ReadAllText(log));
+                Assert.Contains("微信到账1.50元", Till.ReadOnceWritten(log));
             }
             finally
             {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using GalriNex;
 using Xunit;
 
@@ -22,7 +20,7 @@ namespace Front.Tests.Zalreno
 
         public ZalrenoFixture()
         {
-            int legacy = FreePort(), v2 = FreePort();
+            int legacy = Wxpay.GatewayFixture.FreePort(), v2 = Wxpay.GatewayFixture.FreePort();
             File.WriteAllText(Path.Combine(Dir, "GalriNex.ini"), "[cfg]\nprotocol=http\ndomain_name=127.0.0.1:" + v2 + "\nmap_domain_name=127.0.0.1:" + v2
                 + "\nzalreno_port=" + legacy + "\nrsa_index=90000001\nrsa_public_key=" + PayGateway.GatewayCrypto.PublicKeyBase64 + "\n");
             foreach (string f in new[] { "ZalreNoOther.ini", "ZalreNoLastQueryOrder.ini", "JalvinoVoicePlay.log", "Logs/Temp/LastestAC_SPay.txt" })
@@ -33,15 +31,6 @@ namespace Front.Tests.Zalreno
             Gateway = new PayGateway.Gateway(legacy, v2);
             Gateway.Log += l => { lock (Requests) Requests.Add(l); };
             Gateway.Start();
-        }
-
-        static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         /// <summary>A payment code not used before: head (pay way and gateway rule digits) and a running number.</summary>

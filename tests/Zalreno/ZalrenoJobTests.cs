@@ -119,8 +119,7 @@ namespace Front.Tests.Zalreno
         /// <summary>Back in the cashier window alone, the cashier presses Esc.</summary>
         static Till Leave(Till till)
         {
-            return till.On("GalriNex.FrmMain", f => Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 1,
-                f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.Escape)));
+            return till.On("GalriNex.FrmMain", Till.Alone, f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.Escape)));
         }
 
         [Fact]
@@ -179,8 +178,7 @@ namespace Front.Tests.Zalreno
             // A failed attempt (balance not enough) first: the query also carries that attempt's out_trade_no.
             PayReturnToProduct rt = Run(Info("J6b"), new Till()
                 .On("GalriNex.FrmMain", null, f => Till.Scan(f, gw.Code("1360", 18)))
-                .On("GalriNex.FrmMain", f => Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 1,
-                    f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.F2)))
+                .On("GalriNex.FrmMain", Till.Alone, f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.F2)))
                 .On("GalriNex.FrmVerification", f => Till.Get<Button>(f, "btnScanOutTradeNo").Visible,
                     f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.F6)))
                 .On("GalriNex.FrmScanOutTradeNo", null, f =>
@@ -227,10 +225,9 @@ namespace Front.Tests.Zalreno
                 PayReturnToProduct rt = Run(Info("J9", "2.30"), new Till()
                     .On("GalriNex.FrmMain", null, f => Till.Call(f, "FrmMain_KeyDown", f, new KeyEventArgs(Keys.F7)))
                     .On("GalriNex.FrmVoiceSelect", null, f => { f.Controls.OfType<CheckBox>().Single().Checked = true; ((Button)f.AcceptButton).PerformClick(); })
-                    .On("GalriNex.FrmMain", f => Application.OpenForms.Cast<Form>().Count(x => x.Visible) == 1, f => Till.Scan(f, code)));
+                    .On("GalriNex.FrmMain", Till.Alone, f => Till.Scan(f, code)));
                 Assert.Equal(1, rt.tradeflag);
-                for (int i = 0; i < 300 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
-                Assert.Contains("微信到账2.30元", File.ReadAllText(log));
+                Assert.Contains("微信到账2.30元", Till.ReadOnceWritten(log));
             }
             finally
             {
