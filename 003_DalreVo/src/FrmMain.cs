@@ -328,7 +328,7 @@ namespace DalreVo
                 {
                     this.btnGoQueryOrder.Visible = true;
                 }
-                if (this.payinfo.sell_way.Trim().ToUpper() == "A")
+                if (!string.IsNullOrEmpty(this.payinfo.sell_way) && (this.payinfo.sell_way.Trim().ToUpper() == "A"))
                 {
                     if (File.Exists(GParam.LastQueryOrderIniFname))
                     {

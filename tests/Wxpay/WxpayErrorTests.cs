@@ -91,5 +91,18 @@ namespace Front.Tests.Wxpay
             Assert.Equal(0, rt.wxpay_tradeflag);
             Assert.StartsWith(message, shown);
         }
+
+        [Fact]
+        public void CashierWindow_WithoutSellWay_AsksForTheCodeInsteadOfEndingTheTill()
+        {
+            string shown = null;
+            WxReturnToProduct rt;
+            using (new Till().On("FrmMain", f => Till.Get<TextBox>(f, "lblMessage").Visible, f => { shown = Till.Get<TextBox>(f, "lblMessage").Text; Till.Call(f, "btnEsc_Click", null, System.EventArgs.Empty); }))
+            {
+                rt = new EvmetorWxpayMain().Main(WxpayJobTests.Info(0, "E4"));
+            }
+            Assert.Equal(0, rt.wxpay_tradeflag);
+            Assert.Equal("手机条码不能为空！", shown);
+        }
     }
 }

@@ -255,8 +255,8 @@ namespace ObneNex
                     WindowState = FormWindowState.Maximized;
                     int fWidth = Width;
                     int fHeight = Height;
-                    int panD = int.Parse(((decimal)(fWidth - pnlMain.Width) / 2).ToString("N0"));
-                    int panHg = int.Parse(((decimal)(fHeight - pnlMain.Height) / 2).ToString("N0"));
+                    int panD = int.Parse(((decimal)(fWidth - pnlMain.Width) / 2).ToString("F0"));
+                    int panHg = int.Parse(((decimal)(fHeight - pnlMain.Height) / 2).ToString("F0"));
                     pnlMain.Location = new Point(panD, panHg);
                 }
                 TopMost = true;
