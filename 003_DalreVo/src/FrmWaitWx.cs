@@ -127,8 +127,8 @@ namespace DalreVo
                 if (!string.IsNullOrEmpty(GParam.WindowMax) && GParam.WindowMax == "1")
                 {
                     this.WindowState = FormWindowState.Maximized;
-                    int left = int.Parse(((decimal)(this.Width - pnlMain.Width) / 2).ToString("N0"));
-                    int top = int.Parse(((decimal)(this.Height - pnlMain.Height) / 2).ToString("N0"));
+                    int left = int.Parse(((decimal)(this.Width - pnlMain.Width) / 2).ToString("F0"));
+                    int top = int.Parse(((decimal)(this.Height - pnlMain.Height) / 2).ToString("F0"));
                     pnlMain.Location = new Point(left, top);
                 }
 
@@ -1387,7 +1387,12 @@ namespace DalreVo
         {
             btnExit.Enabled = true;
 
-            if (e.Result != null && e.Result.ToString() == "1")
+            if (e.Error != null)
+            {
+                GLog.WLog("bwCancel ex:" + MU.GED(e.Error));
+            }
+
+            if (e.Error == null && e.Result != null && e.Result.ToString() == "1")
             {
                 lblMsg.Text = "交易已被撤销，顾客不会被扣款！" + "\r\n" + "请告知顾客，并与顾客确认！" + "\r\n";
 
