@@ -52,7 +52,7 @@ namespace DalreVo
             XmlSerializer mySerializer = new XmlSerializer(typeof(T));
             //把对象序列化成为XML格式
             MemoryStream memoryStream = new MemoryStream();
-            XmlTextWriter writer = new XmlTextWriter(memoryStream, Encoding.UTF8);
+            XmlTextWriter writer = new XmlTextWriter(memoryStream, new UTF8Encoding(false));
             XmlSerializerNamespaces nameSpace = new XmlSerializerNamespaces();  //Add an empty namespace and empty value
             // An empty prefix and namespace stop the default xsi and xsd declarations from being
             // written.
@@ -61,8 +61,8 @@ namespace DalreVo
             writer.Close();
 
             String xmlString = Encoding.UTF8.GetString(memoryStream.ToArray());
-            // Trim removes leading whitespace only; the UTF-8 byte order mark that XmlTextWriter
-            // writes is kept.
+            // Trim removes leading and trailing whitespace; the writer's encoding emits no UTF-8
+            // byte order mark.
             xmlString = xmlString.Trim();
             return xmlString;
         }
