@@ -59,6 +59,12 @@ namespace WinModules.LabelBuilder.LabelManage
         /// </summary>
         private void tree_afterMouseDown(object sender, MouseEventArgs e)
         {
+            // A press off every node starts no drag (the tree has already made a pressed node
+            // current).
+            if (tree.GetNodeAt(e.X, e.Y) == null)
+            {
+                return;
+            }
             m_isDraging = true;
             UIAssistor.AsyncCall(this, "StartDrag", null, 250);
         }
