@@ -238,15 +238,18 @@ namespace Front.Tests.WinModules
             Assert.Equal(DialogResult.Cancel, m_frm.DialogResult);
         }
 
-        [Fact]
-        public void J8_ExportToATxtJsonFileAndImportAsANewUnsavedLabel()
+        [Theory]
+        [InlineData("label", "label.txt")]
+        // A name with more dots keeps them; only its last extension gives way to ".txt".
+        [InlineData("label.v1.txt", "label.v1.txt")]
+        public void J8_ExportToATxtJsonFileAndImportAsANewUnsavedLabel(string typed, string written)
         {
             LabelData label = new LabelData { LabelName = "出口", PaperData = new PaperData { mmWidth = 50 } };
             label.PaperData.ElementList.Add(new DesignerElementConfig { ElementType = DesignerElementType.Label, Text = "导出", X = 5, Y = 6 });
             new LabelDao().Insert(label);
             Open("manage", null);
             SelectDialogTests.Field<ToolPanel>(m_frm, "toolPanel").manager.ShowLabel(label);
-            string file = Path.Combine(m_dir, "label");
+            string file = Path.Combine(m_dir, typed);
             // The file dialogs get the name typed in and confirmed.
             m_watcher.OnForm = f =>
             {
@@ -255,10 +258,10 @@ namespace Front.Tests.WinModules
                 f.AcceptButton.PerformClick();
             };
             SelectDialogTests.ClickItem(Tools, "tbbExport");
-            LabelData exported = Newtonsoft.Json.JsonConvert.DeserializeObject<LabelData>(File.ReadAllText(file + ".txt"));
+            file = Path.Combine(m_dir, written);
+            LabelData exported = Newtonsoft.Json.JsonConvert.DeserializeObject<LabelData>(File.ReadAllText(file));
             Assert.Equal(new object[] { "出口", 50.0, "导出", 5 }, new object[] { exported.LabelName, exported.PaperData.mmWidth, exported.PaperData.ElementList[0].Text, exported.PaperData.ElementList[0].X });
 
-            file += ".txt";
             SelectDialogTests.ClickItem(Tools, "tbbImport");
             LabelData current = SelectDialogTests.Field<ToolPanel>(m_frm, "toolPanel").CurrentLabel;
             Assert.True(current.IsNew);

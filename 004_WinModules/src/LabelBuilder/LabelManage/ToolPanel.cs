@@ -173,12 +173,12 @@ namespace WinModules.LabelBuilder.LabelManage
                 string data = JsonTool.Serialize(this.frmMain.labelEditor.GetData());
                 string file = dialog.FileName;
                 string name = System.IO.Path.GetFileName(file);
-                // Everything from the first dot of the file name is replaced by ".txt", e.g.
-                // "C:\out\a.b.txt" becomes "C:\out\a.txt"; a name starting with a dot keeps it and
-                // gets ".txt" appended.
-                if (name.IndexOf(".") > 0)
+                // Everything from the last dot of the file name is replaced by ".txt", e.g.
+                // "C:\out\a.b.txt" becomes "C:\out\a.b.txt"; a name whose only dot is the leading
+                // one keeps it and gets ".txt" appended.
+                if (name.LastIndexOf(".") > 0)
                 {
-                    file = file.Substring(0, file.Length - name.Length + name.IndexOf("."));
+                    file = file.Substring(0, file.Length - name.Length + name.LastIndexOf("."));
                 }
                 file += ".txt";
 
@@ -216,9 +216,9 @@ namespace WinModules.LabelBuilder.LabelManage
                 string name = System.IO.Path.GetFileName(file);
                 // Same normalization as export, so the file read may not be the one picked; hence
                 // the existence check.
-                if (name.IndexOf(".") > 0)
+                if (name.LastIndexOf(".") > 0)
                 {
-                    file = file.Substring(0, file.Length - name.Length + name.IndexOf("."));
+                    file = file.Substring(0, file.Length - name.Length + name.LastIndexOf("."));
                 }
                 file += ".txt";
                 if (!System.IO.File.Exists(file))
