@@ -279,6 +279,7 @@ namespace GalriNex
             string autoCode = "";
             if (isBarCodePay && string.IsNullOrEmpty(autoCode))
             {
+                isBusy = false;
                 return;
             }
 
@@ -296,11 +297,13 @@ namespace GalriNex
             decimal totaMoney = 0.0M;
             if (isBarCodePay && totaMoney <= 0)
             {
+                isBusy = false;
                 return;
             }
 
             if (!isBarCodePay && totaMoney >= 0)
             {
+                isBusy = false;
                 return;
             }
 
@@ -308,6 +311,7 @@ namespace GalriNex
             {
                 if (isBarCodePay && totaMoney > _cachedTotAmt)
                 {
+                    isBusy = false;
                     return;
                 }
                 payinfo.total_amount = totaMoney.ToString("F2");
@@ -344,6 +348,10 @@ namespace GalriNex
             {
                 GLog.WLog("btnok:" + ex.Message);
                 MU.ShowOK_top(ex.Message);
+            }
+            finally
+            {
+                isBusy = false;
             }
         }
 
@@ -478,7 +486,7 @@ namespace GalriNex
 
                 // A second history folder is resolved by a relative path from the application
                 // folder. Its files are read under the same names, giving four files in all.
-                DirectoryInfo root = new DirectoryInfo(ToBackupDiskFolder + @"..\..\");
+                DirectoryInfo root = new DirectoryInfo(Path.Combine(ToBackupDiskFolder, @"..\..\"));
                 string t_backToll = root.FullName;
                 string t_iniFolder = Path.Combine(t_backToll, "ZalreNoHistoryOrder");
                 string t_fullFile_today = Path.Combine(t_iniFolder, today);
