@@ -45,8 +45,8 @@ namespace ObneNex
 
             Height = 133;
             StartPosition = FormStartPosition.Manual;
-            Left = int.Parse(((decimal)(Screen.PrimaryScreen.WorkingArea.Width - Width) / 2).ToString("N0"));
-            Top = int.Parse(((decimal)(Screen.PrimaryScreen.WorkingArea.Height - Height) / 2).ToString("N0"));
+            Left = int.Parse(((decimal)(Screen.PrimaryScreen.WorkingArea.Width - Width) / 2).ToString("F0"));
+            Top = int.Parse(((decimal)(Screen.PrimaryScreen.WorkingArea.Height - Height) / 2).ToString("F0"));
             Left = Left + 150;
         }
 
@@ -1247,7 +1247,7 @@ namespace ObneNex
             string serverIp = payinfo.server_ip;
             string resStr = string.Empty;
             GLog.WLog("开始close");
-            string url = "http://" + serverIp + ":" + "18911" + "/PayServer/AlipayV2close";
+            string url = "http://" + serverIp + ":" + GParam.serverPort + "/PayServer/AlipayV2close";
             resStr = MU.HttpReq(url, paramsStr);
             GLog.WLog("close结束，结果：" + resStr);
             AlipayV2CloseResult data = JsonConvert.DeserializeObject<AlipayV2CloseResult>(resStr);
@@ -1281,7 +1281,7 @@ namespace ObneNex
             string serverIp = payinfo.server_ip;
             string resStr = string.Empty;
             GLog.WLog("开始RefundNoUI");
-            string url = "http://" + serverIp + ":" + "18911" + "/PayServer/AlipayV2refund";
+            string url = "http://" + serverIp + ":" + GParam.serverPort + "/PayServer/AlipayV2refund";
             resStr = MU.HttpReq(url, paramsStr);
             GLog.WLog("RefundNoUI结束，结果：" + resStr);
             AlipayV2RefundResult data = JsonConvert.DeserializeObject<AlipayV2RefundResult>(resStr);
