@@ -53,7 +53,7 @@ namespace ViceDisplay
             {
                 // Lowercased so that upper-case extensions match the lowercase pattern.
                 string lowerPath = path.ToLower().Trim();
-                Regex reg = new Regex(".jpg|.jpeg|.png|.bmp$");
+                Regex reg = new Regex(@"\.(jpg|jpeg|png|bmp)$");
                 if (reg.IsMatch(lowerPath))
                     isPic = true;
             }
@@ -72,7 +72,7 @@ namespace ViceDisplay
             if (path != null && !string.IsNullOrEmpty(path.Trim()))
             {
                 string lowerPath = path.ToLower().Trim();
-                Regex reg = new Regex(".mp4|.avi|.wmv$");
+                Regex reg = new Regex(@"\.(mp4|avi|wmv)$");
                 if (reg.IsMatch(lowerPath))
                     isVideo = true;
             }
@@ -89,7 +89,7 @@ namespace ViceDisplay
             if (path != null && !string.IsNullOrEmpty(path.Trim()))
             {
                 string lowerPath = path.ToLower().Trim();
-                Regex reg = new Regex(".mp4|.avi|.wmv|.jpg|.jpeg|.png|.bmp$");
+                Regex reg = new Regex(@"\.(mp4|avi|wmv|jpg|jpeg|png|bmp)$");
                 if (reg.IsMatch(lowerPath))
                     isPass = true;
             }
