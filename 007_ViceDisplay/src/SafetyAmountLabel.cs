@@ -166,13 +166,13 @@ namespace ViceDisplay
                 {
                     // The Y value offsets the decimals by the height difference from the integer
                     // part, so the smaller digits line up toward its bottom.
-                    var point = new Point((int)(startPoint.X + amountSize.Width) + this.DecimalsOffsetX, (int)(this.DecimalsOffsetY + (amountSize.Height - decimalsSize.Height)));
+                    var point = new Point((int)(startPoint.X + amountSize.Width) + this.DecimalsOffsetX, (int)(startPoint.Y + this.DecimalsOffsetY + (amountSize.Height - decimalsSize.Height)));
                     g.DrawString(_decimals, this.DecimalsFont, brush, point);
                 }
             }
 
             // _amount now holds only the integer part. When it is empty, no lines are drawn.
-            if (this.DrawingInterferenceLine && this.InterferenceLineWeight > 0 && !string.IsNullOrEmpty(_amount))
+            if (this.DrawingInterferenceLine && this.InterferenceLineWeight > 0 && this.InterferenceLineSpace > 0 && !string.IsNullOrEmpty(_amount))
             {
                 using (Pen pen = new Pen(this.ForeColor, this.InterferenceLineWeight))
                 {
