@@ -23,6 +23,8 @@ namespace ViceDisplay
         public int BlankSpace { get; set; }
 
         private bool _editable = false;
+        private bool _editHandlersAttached = false;
+        private bool _amountHandlersAttached = false;
         [DefaultValue(false)]
         public bool Editable
         {
@@ -233,54 +235,59 @@ namespace ViceDisplay
                 this.SetAsEditable(this.tblBody, lblWeighingNetWeightValue, txtWeighingNetWeightValue);
                 this.SetAsEditable(this.tblBody, lblWeighingTareValue, txtWeighingTareValue);
                 this.SetAsEditable(this.tblBody, lblWeighingAmountValue, txtWeighingAmountValue);
-                txtWeighingNetWeightValue.TextChanged += (s, e) =>
+                if (!_editHandlersAttached)
                 {
-                    decimal val = decimal.Zero;
-                    // Empty text counts as zero rather than as an error; text that does not parse
-                    // shows a message and empties the box, leaving the property unchanged.
-                    if (!string.IsNullOrEmpty(txtWeighingNetWeightValue.InputText) && !decimal.TryParse(txtWeighingNetWeightValue.InputText, out val))
-                    {
-                        MessageBox.Show(this, "输入的重量值不正确，请重新输入！");
-                        txtWeighingNetWeightValue.InputText = "";
-                    }
-                    else
-                    {
-                        this.NetWeight = val;
-                    }
-                };
-                // Outside handlers are forwarded only if they were subscribed before Editable
-                // became true; the null check runs once, at that moment.
-                if (this.TextNetWeightChanged != null)
-                {
-                    txtWeighingNetWeightValue.AddTextChangedEvent(this.TextNetWeightChanged);
-                }
-
-                if (this.TextNetWeightKeyPress != null)
-                {
-                    txtWeighingNetWeightValue.AddTextKeyPressEvent(this.TextNetWeightKeyPress);
-                }
-                txtWeighingTareValue.TextChanged += (s, e) =>
+                    _editHandlersAttached = true;
+                    txtWeighingNetWeightValue.TextChanged += (s, e) =>
                     {
                         decimal val = decimal.Zero;
-                        if (!string.IsNullOrEmpty(txtWeighingTareValue.InputText) && !decimal.TryParse(txtWeighingTareValue.InputText, out val))
+                        // Empty text counts as zero rather than as an error; text that does not parse
+                        // shows a message and empties the box, leaving the property unchanged.
+                        if (!string.IsNullOrEmpty(txtWeighingNetWeightValue.InputText) && !decimal.TryParse(txtWeighingNetWeightValue.InputText, out val))
                         {
-                            MessageBox.Show(this, "输入的皮重值不正确，请重新输入！");
-                            txtWeighingTareValue.InputText = "";
+                            MessageBox.Show(this, "输入的重量值不正确，请重新输入！");
+                            txtWeighingNetWeightValue.InputText = "";
                         }
                         else
                         {
-                            this.TareWeight = val;
+                            this.NetWeight = val;
                         }
                     };
-                if (this.TextTareWeightChanged != null)
-                {
-                    txtWeighingTareValue.AddTextChangedEvent(this.TextTareWeightChanged);
+                    // Outside handlers are forwarded only if they were subscribed before Editable
+                    // became true; the null check runs once, at that moment.
+                    if (this.TextNetWeightChanged != null)
+                    {
+                        txtWeighingNetWeightValue.AddTextChangedEvent(this.TextNetWeightChanged);
+                    }
+
+                    if (this.TextNetWeightKeyPress != null)
+                    {
+                        txtWeighingNetWeightValue.AddTextKeyPressEvent(this.TextNetWeightKeyPress);
+                    }
+                    txtWeighingTareValue.TextChanged += (s, e) =>
+                        {
+                            decimal val = decimal.Zero;
+                            if (!string.IsNullOrEmpty(txtWeighingTareValue.InputText) && !decimal.TryParse(txtWeighingTareValue.InputText, out val))
+                            {
+                                MessageBox.Show(this, "输入的皮重值不正确，请重新输入！");
+                                txtWeighingTareValue.InputText = "";
+                            }
+                            else
+                            {
+                                this.TareWeight = val;
+                            }
+                        };
+                    if (this.TextTareWeightChanged != null)
+                    {
+                        txtWeighingTareValue.AddTextChangedEvent(this.TextTareWeightChanged);
+                    }
                 }
                 // Amount handlers are attached only while the amount value label is visible, so
                 // with the amount column hidden the amount box never forwards changes or key
                 // presses.
-                if (lblWeighingAmountValue.Visible)
+                if (lblWeighingAmountValue.Visible && !_amountHandlersAttached)
                 {
+                    _amountHandlersAttached = true;
                     txtWeighingAmountValue.TextChanged += (s, e) =>
                     {
                         decimal val = decimal.Zero;
@@ -322,6 +329,10 @@ namespace ViceDisplay
         /// </summary>
         private void SetAsEditable(TableLayoutPanel tblPanel, Label label, EVMETOR.ExControls.JalviNoTextBox textBox)
         {
+            if (label.Parent != tblPanel)
+            {
+                return;
+            }
             var pos = tblPanel.GetPositionFromControl(label);
             tblPanel.Controls.Remove(label);
             tblPanel.Controls.Add(textBox);
@@ -335,8 +346,8 @@ namespace ViceDisplay
         }
         private void SetAsReadonly(TableLayoutPanel tblPanel, Label label, EVMETOR.ExControls.JalviNoTextBox textBox)
         {
-            // A visible label is taken to be already in its cell, so nothing is swapped back.
-            if (label.Visible)
+            // A label already in the panel is in its cell, so nothing is swapped back.
+            if (label.Parent == tblPanel)
             {
                 return;
             }
