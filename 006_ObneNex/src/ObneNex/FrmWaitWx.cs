@@ -60,8 +60,8 @@ namespace ObneNex
             {
                 WindowState = FormWindowState.Maximized;
                 decimal halfWidth = (decimal)(this.Width - pnlMain.Width) / 2m;
-                int left = int.Parse(halfWidth.ToString("N0"));
-                int top = int.Parse(((decimal)(this.Height - pnlMain.Height) / 2m).ToString("N0"));
+                int left = int.Parse(halfWidth.ToString("F0"));
+                int top = int.Parse(((decimal)(this.Height - pnlMain.Height) / 2m).ToString("F0"));
                 pnlMain.Location = new System.Drawing.Point(left, top);
             }
             if (_TradeType == MyTradeType.pay)
@@ -888,7 +888,7 @@ namespace ObneNex
             testReq.req_time = DateTime.Now.ToString();
             string json = JsonConvert.SerializeObject(testReq);
             string serverIp = payinfo.server_ip;
-            string url = "http://" + serverIp + ":18911/PayServer/nettest";
+            string url = "http://" + serverIp + ":" + GParam.serverPort + "/PayServer/nettest";
             GLog.WLog("检查网络开始");
             string result = MU.HttpReq(url, json, payinfo.TestNetTimeOut);
             GLog.WLog("检查网络结束:" + result);
@@ -918,7 +918,7 @@ namespace ObneNex
                 string serverIp = payinfo.server_ip;
                 string result = string.Empty;
                 GLog.WLog("开始close");
-                string url = "http://" + serverIp + ":18911/PayServer/AlipayV2close";
+                string url = "http://" + serverIp + ":" + GParam.serverPort + "/PayServer/AlipayV2close";
                 result = MU.HttpReq(url, json);
                 GLog.WLog("close结束，结果：" + result);
                 AlipayV2CloseResult closeResult = JsonConvert.DeserializeObject<AlipayV2CloseResult>(result);
