@@ -307,8 +307,8 @@ namespace DalreVo
             this.RT = INRT;
             this.Height = 123;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
-            this.Left = int.Parse(((decimal)(System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width - this.Width) / new decimal(2)).ToString("F0"));
-            this.Top = int.Parse(((decimal)(System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height - this.Height) / new decimal(2)).ToString("F0"));
+            this.Left = int.Parse(((decimal)(System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width - this.Width) / 2m).ToString("F0"));
+            this.Top = int.Parse(((decimal)(System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height - this.Height) / 2m).ToString("F0"));
             this.Left += 150;
             this.btnGoPay.Location = this.btnGoQueryOrder.Location;
         }
@@ -318,9 +318,7 @@ namespace DalreVo
             try
             {
                 Random random = new Random();
-                FrmMain frmMain = this;
-                string[] strArray = new string[] { this.Text, " [程序：", FrmMain.GetAppVer(), "]", random.Next(1111, 9999).ToString() };
-                frmMain.Text = string.Concat(strArray);
+                this.Text = string.Concat(this.Text, " [程序：", FrmMain.GetAppVer(), "]", random.Next(1111, 9999).ToString());
                 GLog.WLog("FrmMain_Load   this.Text:" + this.Text);
                 this.LoadEnableVoiceImg();
                 ThreadPool.QueueUserWorkItem(new WaitCallback(MU.CheckAndSetupCA));
@@ -339,7 +337,7 @@ namespace DalreVo
                         if ((str2.Trim().ToLower() == this.payinfo.flow_no.Trim().ToLower()) && SIString.TryInt(strA) == this.payinfo.total_fee)
                         {
                             GLog.WLog("当前传入的flow_no和金额与最后的查询单据匹配");
-                            string message = string.Format("有一笔未完成的{0}交易，商户单号{1},流水号{2},金额{3},是否继续查询交易状态来完成此单？\r\n是：继续查询交易状态，完成此单（建议）。\r\n否：进行新的{0}交易。", GParam._payWayName, localSysParam, str2, ((decimal)this.payinfo.total_fee / new decimal(100)).ToString("N2"));
+                            string message = string.Format("有一笔未完成的{0}交易，商户单号{1},流水号{2},金额{3},是否继续查询交易状态来完成此单？\r\n是：继续查询交易状态，完成此单（建议）。\r\n否：进行新的{0}交易。", GParam._payWayName, localSysParam, str2, ((decimal)this.payinfo.total_fee / 100m).ToString("N2"));
                             DialogResult result = MU.ShowYNtop(message);
                             GLog.WLog(string.Format("当前对话内容是：\r\n{0} \r\n收银员的选择是：{1}", message, result.ToString()));
                             if (result == DialogResult.Yes)
@@ -391,8 +389,8 @@ namespace DalreVo
                     this.WindowState = FormWindowState.Maximized;
                     int width = this.Width;
                     int num2 = this.Height;
-                    int num3 = int.Parse(((decimal)(width - this.pnlMain.Width) / new decimal(2)).ToString("F0"));
-                    int num4 = int.Parse(((decimal)(num2 - this.pnlMain.Height) / new decimal(2)).ToString("F0"));
+                    int num3 = int.Parse(((decimal)(width - this.pnlMain.Width) / 2m).ToString("F0"));
+                    int num4 = int.Parse(((decimal)(num2 - this.pnlMain.Height) / 2m).ToString("F0"));
                     this.pnlMain.Location = new Point(num3, num4);
                 }
             }
@@ -532,19 +530,18 @@ namespace DalreVo
                 }
                 else
                 {
-                    bool flag2 = MU.HadQj(str);
-                    if (flag2)
+                    if (MU.HadQj(str))
                     {
                         GLog.WLog("有全角");
                         str = MU.ToBj(str);
                     }
-                    this._returnMoney = SIString.TryDec(((decimal)this.payinfo.total_fee / new decimal(100)).ToString("N2"));
-                    if (flag && (this._returnMoney <= new decimal(0)))
+                    this._returnMoney = SIString.TryDec(((decimal)this.payinfo.total_fee / 100m).ToString("N2"));
+                    if (flag && (this._returnMoney <= 0m))
                     {
                         this.lblMessage.Text = "销售微信付款金额不能小于等于0";
                         this.lblMessage.Visible = true;
                     }
-                    else if (!flag && (this._returnMoney == new decimal(0)))
+                    else if (!flag && (this._returnMoney == 0m))
                     {
                         this.lblMessage.Text = "退货微信付款金额不能等于0";
                         this.lblMessage.Visible = true;
@@ -606,7 +603,7 @@ namespace DalreVo
                     {
                         try
                         {
-                            string money = ((decimal)this.RT.total_fee / new decimal(100)).ToString("F2");
+                            string money = ((decimal)this.RT.total_fee / 100m).ToString("F2");
                             this.Speech2("WX", money);
                         }
                         catch (Exception)
@@ -844,8 +841,7 @@ namespace DalreVo
                     }
                     else
                     {
-                        string str7 = info2.return_msg;
-                        this.lblMessage.Text = "支付失败:" + str7;
+                        this.lblMessage.Text = "支付失败:" + info2.return_msg;
                         GLog.WLog(this.lblMessage.Text);
                         MU.ShowOK_top(this.lblMessage.Text);
                     }
@@ -1149,16 +1145,13 @@ namespace DalreVo
                         this._isCancel = false;
                     }
                 }
-                string str5;
                 if (!string.IsNullOrEmpty(info2.err_code))
                 {
-                    str5 = info2.err_code;
-                    SIIniFile.SetLocalSysParam("Wxpay", "err_code", str5, GParam.ResultIniFullName);
+                    SIIniFile.SetLocalSysParam("Wxpay", "err_code", info2.err_code, GParam.ResultIniFullName);
                 }
                 if (!string.IsNullOrEmpty(info2.err_code_des))
                 {
-                    str5 = info2.err_code_des;
-                    SIIniFile.SetLocalSysParam("Wxpay", "err_code_des", str5, GParam.ResultIniFullName);
+                    SIIniFile.SetLocalSysParam("Wxpay", "err_code_des", info2.err_code_des, GParam.ResultIniFullName);
                 }
             }
             catch (Exception other)
