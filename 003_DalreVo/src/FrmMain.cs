@@ -330,20 +330,20 @@ namespace DalreVo
                 {
                     if (File.Exists(GParam.LastQueryOrderIniFname))
                     {
-                        string localSysParam = SIIniFile.GetLocalSysParam(GParam.IniSectionName, "out_trade_no", "", GParam.LastQueryOrderIniFname);
-                        string str2 = SIIniFile.GetLocalSysParam(GParam.IniSectionName, "flow_no", "", GParam.LastQueryOrderIniFname);
-                        string strA = SIIniFile.GetLocalSysParam(GParam.IniSectionName, "total_fee", "", GParam.LastQueryOrderIniFname);
-                        GLog.WLog("有未完成的查询单据:flow_no:" + str2 + " total_fee：" + strA);
-                        if ((str2.Trim().ToLower() == this.payinfo.flow_no.Trim().ToLower()) && SIString.TryInt(strA) == this.payinfo.total_fee)
+                        string lastOutTradeNo = SIIniFile.GetLocalSysParam(GParam.IniSectionName, "out_trade_no", "", GParam.LastQueryOrderIniFname);
+                        string lastFlowNo = SIIniFile.GetLocalSysParam(GParam.IniSectionName, "flow_no", "", GParam.LastQueryOrderIniFname);
+                        string lastTotalFee = SIIniFile.GetLocalSysParam(GParam.IniSectionName, "total_fee", "", GParam.LastQueryOrderIniFname);
+                        GLog.WLog("有未完成的查询单据:flow_no:" + lastFlowNo + " total_fee：" + lastTotalFee);
+                        if ((lastFlowNo.Trim().ToLower() == this.payinfo.flow_no.Trim().ToLower()) && SIString.TryInt(lastTotalFee) == this.payinfo.total_fee)
                         {
                             GLog.WLog("当前传入的flow_no和金额与最后的查询单据匹配");
-                            string message = string.Format("有一笔未完成的{0}交易，商户单号{1},流水号{2},金额{3},是否继续查询交易状态来完成此单？\r\n是：继续查询交易状态，完成此单（建议）。\r\n否：进行新的{0}交易。", GParam._payWayName, localSysParam, str2, ((decimal)this.payinfo.total_fee / 100m).ToString("N2"));
+                            string message = string.Format("有一笔未完成的{0}交易，商户单号{1},流水号{2},金额{3},是否继续查询交易状态来完成此单？\r\n是：继续查询交易状态，完成此单（建议）。\r\n否：进行新的{0}交易。", GParam._payWayName, lastOutTradeNo, lastFlowNo, ((decimal)this.payinfo.total_fee / 100m).ToString("N2"));
                             DialogResult result = MU.ShowYNtop(message);
                             GLog.WLog(string.Format("当前对话内容是：\r\n{0} \r\n收银员的选择是：{1}", message, result.ToString()));
                             if (result == DialogResult.Yes)
                             {
                                 GLog.WLog("转入查询逻辑");
-                                this.payinfo.out_trade_no = localSysParam;
+                                this.payinfo.out_trade_no = lastOutTradeNo;
                                 this._copyPay = MU.MakeModel(this.payinfo);
                                 this.TopMost = false;
                                 FrmWaitWx wx = new FrmWaitWx(this.payinfo, this._copyPay, MyTradeType.payquery, this.RT) {
@@ -372,8 +372,8 @@ namespace DalreVo
                         }
                         else
                         {
-                            string str4 = string.Format("传入的flow_no {0}和total_fee {1}与最后的查询单据对不上，准备删除：", this.payinfo.flow_no ?? "", this.payinfo.total_fee.ToString());
-                            GLog.WLog(str4 + GParam.LastQueryOrderIniFname);
+                            string mismatchMessage = string.Format("传入的flow_no {0}和total_fee {1}与最后的查询单据对不上，准备删除：", this.payinfo.flow_no ?? "", this.payinfo.total_fee.ToString());
+                            GLog.WLog(mismatchMessage + GParam.LastQueryOrderIniFname);
                             File.Delete(GParam.LastQueryOrderIniFname);
                         }
                     }
@@ -388,10 +388,10 @@ namespace DalreVo
                 {
                     this.WindowState = FormWindowState.Maximized;
                     int width = this.Width;
-                    int num2 = this.Height;
-                    int num3 = int.Parse(((decimal)(width - this.pnlMain.Width) / 2m).ToString("F0"));
-                    int num4 = int.Parse(((decimal)(num2 - this.pnlMain.Height) / 2m).ToString("F0"));
-                    this.pnlMain.Location = new Point(num3, num4);
+                    int height = this.Height;
+                    int left = int.Parse(((decimal)(width - this.pnlMain.Width) / 2m).ToString("F0"));
+                    int top = int.Parse(((decimal)(height - this.pnlMain.Height) / 2m).ToString("F0"));
+                    this.pnlMain.Location = new Point(left, top);
                 }
             }
             catch (Exception exception)
@@ -515,13 +515,13 @@ namespace DalreVo
             }
             else
             {
-                bool flag = true;
+                bool isSale = true;
                 if (!string.IsNullOrEmpty(this.payinfo.sell_way) && (this.payinfo.sell_way.Trim().ToUpper() == "B"))
                 {
-                    flag = false;
+                    isSale = false;
                 }
-                string str = this.txtBarCode.Text.Trim();
-                if (flag && string.IsNullOrEmpty(str))
+                string authCode = this.txtBarCode.Text.Trim();
+                if (isSale && string.IsNullOrEmpty(authCode))
                 {
                     this.lblMessage.Text = "手机条码不能为空！";
                     this.lblMessage.Visible = true;
@@ -530,18 +530,18 @@ namespace DalreVo
                 }
                 else
                 {
-                    if (MU.HadQj(str))
+                    if (MU.HadQj(authCode))
                     {
                         GLog.WLog("有全角");
-                        str = MU.ToBj(str);
+                        authCode = MU.ToBj(authCode);
                     }
                     this._returnMoney = SIString.TryDec(((decimal)this.payinfo.total_fee / 100m).ToString("N2"));
-                    if (flag && (this._returnMoney <= 0m))
+                    if (isSale && (this._returnMoney <= 0m))
                     {
                         this.lblMessage.Text = "销售微信付款金额不能小于等于0";
                         this.lblMessage.Visible = true;
                     }
-                    else if (!flag && (this._returnMoney == 0m))
+                    else if (!isSale && (this._returnMoney == 0m))
                     {
                         this.lblMessage.Text = "退货微信付款金额不能等于0";
                         this.lblMessage.Visible = true;
@@ -550,19 +550,19 @@ namespace DalreVo
                     {
                         try
                         {
-                            string str2 = this.MakeOutTradeNo(this.payinfo);
-                            this.payinfo.auth_code = str;
-                            if (flag)
+                            string outTradeNo = this.MakeOutTradeNo(this.payinfo);
+                            this.payinfo.auth_code = authCode;
+                            if (isSale)
                             {
-                                this.payinfo.out_trade_no = str2;
+                                this.payinfo.out_trade_no = outTradeNo;
                             }
                             else
                             {
-                                this.payinfo.out_refund_no = str2;
+                                this.payinfo.out_refund_no = outTradeNo;
                             }
                             this._copyPay = this.payinfo.ShallowCopy();
                             this.isBusy = true;
-                            if (flag)
+                            if (isSale)
                             {
                                 this.BarCodePay(this.payinfo, this._copyPay);
                             }
@@ -759,9 +759,9 @@ namespace DalreVo
             }
             catch (Exception exception)
             {
-                string str = "EnvExit时异常：" + exception.Message;
-                GLog.WLog(str);
-                MU.ShowOK_top(str);
+                string message = "EnvExit时异常：" + exception.Message;
+                GLog.WLog(message);
+                MU.ShowOK_top(message);
             }
             finally
             {
@@ -788,15 +788,15 @@ namespace DalreVo
                 {
                     this.payinfo.notify_url = "baidu.com";
                 }
-                WxPayInfo payinfo = MU.MakeModel(this.payinfo);
+                WxPayInfo copyPay = MU.MakeModel(this.payinfo);
                 string result = string.Empty;
                 WebClient wc = new WebClient();
                 wc.Headers["Content-Type"] = "application/json";
                 wc.Encoding = Encoding.UTF8;
-                string str3 = JsonConvert.SerializeObject(payinfo);
+                string json = JsonConvert.SerializeObject(copyPay);
                 string wxpay_serverip = this.payinfo.wxpay_serverip;
                 GLog.WLog("创建扫码支付");
-                result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/unifiedorder", "POST", str3);
+                result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/unifiedorder", "POST", json);
                 GLog.WLog("创建扫码支付END:" + result);
                 WxPayReturnInfo info2 = null;
                 try
@@ -805,12 +805,12 @@ namespace DalreVo
                 }
                 catch (Exception exception)
                 {
-                    string str6 = "支付失败:无法接收服务器消息。" + exception.Message;
+                    string message = "支付失败:无法接收服务器消息。" + exception.Message;
                     if (!string.IsNullOrEmpty(result))
                     {
-                        str6 = str6 + "RST:" + result;
+                        message = message + "RST:" + result;
                     }
-                    this.lblMessage.Text = str6;
+                    this.lblMessage.Text = message;
                     GLog.WLog(this.lblMessage.Text);
                     this.EnvExit();
                     return;
@@ -853,9 +853,9 @@ namespace DalreVo
                 }
                 this.EnvExit();
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                this.lblMessage.Text = "支付失败" + exception2.Message;
+                this.lblMessage.Text = "支付失败" + exception.Message;
                 GLog.WLog(this.lblMessage.Text);
                 this.EnvExit();
             }
@@ -911,10 +911,10 @@ namespace DalreVo
             WebClient wc = new WebClient();
             wc.Headers["Content-Type"] = "application/json";
             wc.Encoding = Encoding.UTF8;
-            string str = JsonConvert.SerializeObject(copyPay);
+            string json = JsonConvert.SerializeObject(copyPay);
             string wxpay_serverip = this.payinfo.wxpay_serverip;
             GLog.WLog("撤销交易开始");
-            string result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/reverse", "POST", str);
+            string result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/reverse", "POST", json);
             GLog.WLog("撤销交易结束：" + result);
             return JsonConvert.DeserializeObject<WxPayReturnInfo>(result);
         }
@@ -928,19 +928,19 @@ namespace DalreVo
 
         public static string GetAppVer()
         {
-            string str = "1.0.0.0";
+            string version = "1.0.0.0";
             try
             {
                 object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyFileVersionAttribute), false);
                 if (customAttributes.Length > 0)
                 {
-                    str = ((AssemblyFileVersionAttribute)customAttributes[0]).Version;
+                    version = ((AssemblyFileVersionAttribute)customAttributes[0]).Version;
                 }
             }
             catch
             {
             }
-            return str;
+            return version;
         }
 
         public string MakeOutTradeNo(WxPayInfo payinfo)
@@ -956,12 +956,12 @@ namespace DalreVo
                 softdog_id = softdog_id.Substring(0, 8);
             }
             string flow_no = payinfo.flow_no;
-            string str3 = string.Empty;
+            string randomDigits = string.Empty;
             for (int i = 1; i <= GParam.RandomNoLen; i++)
             {
-                str3 = str3 + random.Next(9).ToString();
+                randomDigits = randomDigits + random.Next(9).ToString();
             }
-            return (softdog_id + payinfo.branch_no + flow_no + str3);
+            return (softdog_id + payinfo.branch_no + flow_no + randomDigits);
         }
 
         private void btnGoQueryOrder_Click(object sender, EventArgs e)
@@ -1061,14 +1061,14 @@ namespace DalreVo
         {
             string directoryName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName);
             fileFullName = "";
-            string str2 = theFileName + ".jpg";
-            GLog.WLog("filename;" + str2);
+            string fileName = theFileName + ".jpg";
+            GLog.WLog("filename;" + fileName);
             string path = Path.Combine(directoryName, "wx_qrcode");
             GLog.WLog("filepath;" + path);
-            string str4 = Path.Combine(path, str2);
-            fileFullName = str4;
-            GLog.WLog("fFullName;" + str4);
-            if (!File.Exists(str4) && (!string.IsNullOrEmpty(qr_code) && !string.IsNullOrEmpty(theFileName)))
+            string fullName = Path.Combine(path, fileName);
+            fileFullName = fullName;
+            GLog.WLog("fFullName;" + fullName);
+            if (!File.Exists(fullName) && (!string.IsNullOrEmpty(qr_code) && !string.IsNullOrEmpty(theFileName)))
             {
                 GLog.WLog("qr_code 不为空;");
                 QRCodeEncoder encoder = new QRCodeEncoder {
@@ -1088,7 +1088,7 @@ namespace DalreVo
                 catch
                 {
                 }
-                FileStream stream = new FileStream(str4, FileMode.OpenOrCreate, FileAccess.Write);
+                FileStream stream = new FileStream(fullName, FileMode.OpenOrCreate, FileAccess.Write);
                 image.Save(stream, ImageFormat.Jpeg);
                 stream.Close();
                 image.Dispose();
@@ -1103,12 +1103,12 @@ namespace DalreVo
                 this.payinfo.out_trade_no = main.MakeOutTradeNo(this.payinfo);
                 GLog.WLog("商户单号：" + this.payinfo.out_trade_no);
                 this.RT.out_trade_no = this.payinfo.out_trade_no;
-                WxPayInfo payinfo = MU.MakeModel(this.payinfo);
-                string str = JsonConvert.SerializeObject(payinfo);
+                WxPayInfo copyPay = MU.MakeModel(this.payinfo);
+                string json = JsonConvert.SerializeObject(copyPay);
                 string wxpay_serverip = this.payinfo.wxpay_serverip;
                 string requestUriString = "http://" + wxpay_serverip + ":18916/wxpay/micropay";
-                string str4 = MU.HttpReq(requestUriString, str);
-                WxPayReturnInfo info2 = JsonConvert.DeserializeObject<WxPayReturnInfo>(str4);
+                string response = MU.HttpReq(requestUriString, json);
+                WxPayReturnInfo info2 = JsonConvert.DeserializeObject<WxPayReturnInfo>(response);
                 if (!string.IsNullOrEmpty(info2.return_code))
                 {
                     SIIniFile.SetLocalSysParam("Wxpay", "return_code", info2.return_code, GParam.ResultIniFullName);
@@ -1179,10 +1179,10 @@ namespace DalreVo
             WebClient wc = new WebClient();
             wc.Headers["Content-Type"] = "application/json";
             wc.Encoding = Encoding.UTF8;
-            string str = JsonConvert.SerializeObject(copyPay);
+            string json = JsonConvert.SerializeObject(copyPay);
             string wxpay_serverip = this.payinfo.wxpay_serverip;
             GLog.WLog("关闭交易开始");
-            string result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/closeorder", "POST", str);
+            string result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/closeorder", "POST", json);
             GLog.WLog("关闭交易结束：" + result);
             WxPayReturnInfo info2 = JsonConvert.DeserializeObject<WxPayReturnInfo>(result);
             if (info2 != null)
@@ -1215,10 +1215,10 @@ namespace DalreVo
             WebClient wc = new WebClient();
             wc.Headers["Content-Type"] = "application/json";
             wc.Encoding = Encoding.UTF8;
-            string str = JsonConvert.SerializeObject(copyPay);
+            string json = JsonConvert.SerializeObject(copyPay);
             string wxpay_serverip = this.payinfo.wxpay_serverip;
             GLog.WLog("RefundNoUI开始");
-            string result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/refund", "POST", str);
+            string result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/refund", "POST", json);
             GLog.WLog("RefundNoUI结束：" + result);
             WxPayReturnInfo info2 = JsonConvert.DeserializeObject<WxPayReturnInfo>(result);
             if (info2 != null)
@@ -1265,10 +1265,10 @@ namespace DalreVo
             WebClient wc = new WebClient();
             wc.Headers["Content-Type"] = "application/json";
             wc.Encoding = Encoding.UTF8;
-            string str = JsonConvert.SerializeObject(copyPay);
+            string json = JsonConvert.SerializeObject(copyPay);
             string wxpay_serverip = this.payinfo.wxpay_serverip;
             GLog.WLog("DownloadBill开始");
-            string result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/downloadbill", "POST", str);
+            string result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/downloadbill", "POST", json);
             GLog.WLog("DownloadBill结束：" + result);
             WxPayReturnInfo info2 = JsonConvert.DeserializeObject<WxPayReturnInfo>(result);
             if (info2 != null)
@@ -1322,8 +1322,8 @@ namespace DalreVo
         {
             try
             {
-                string localSysParam = SIIniFile.GetLocalSysParam(GParam.IniSectionName, "EnableVoice", "0", GParam.ZalreNoOtherIniFname);
-                if (localSysParam != "1")
+                string enableVoice = SIIniFile.GetLocalSysParam(GParam.IniSectionName, "EnableVoice", "0", GParam.ZalreNoOtherIniFname);
+                if (enableVoice != "1")
                 {
                     this.pbxVoice.Image = Properties.Resources.语音关闭_01;
                 }
@@ -1331,7 +1331,7 @@ namespace DalreVo
                 {
                     this.pbxVoice.Image = Properties.Resources.语音打开_02;
                 }
-                GParam.EnableVoice = localSysParam == "1" ? true : false;
+                GParam.EnableVoice = enableVoice == "1" ? true : false;
             }
             catch (Exception)
             {
@@ -1342,18 +1342,18 @@ namespace DalreVo
         {
             try
             {
-                string str = "微信";
+                string payWayName = "微信";
                 if (pay_way == "ALI")
                 {
-                    str = "支付宝";
+                    payWayName = "支付宝";
                 }
                 else if (pay_way == "WX")
                 {
-                    str = "微信";
+                    payWayName = "微信";
                 }
                 else if (pay_way == "UNIONPAY")
                 {
-                    str = "云闪付";
+                    payWayName = "云闪付";
                 }
                 if (money.Contains(".") && money.EndsWith(".00"))
                 {
@@ -1363,19 +1363,19 @@ namespace DalreVo
                 {
                     money = decimal.Parse(money).ToString("F0");
                 }
-                string text = str + "到账" + money + "元";
-                string s = SIIniFile.GetLocalSysParam(GParam.IniSectionName, "PlayerIndex", "-2", GParam.ZalreNoOtherIniFname);
-                int num = -2;
-                int.TryParse(s, out num);
-                if (num >= 0)
+                string speechText = payWayName + "到账" + money + "元";
+                string playerIndexText = SIIniFile.GetLocalSysParam(GParam.IniSectionName, "PlayerIndex", "-2", GParam.ZalreNoOtherIniFname);
+                int playerIndex = -2;
+                int.TryParse(playerIndexText, out playerIndex);
+                if (playerIndex >= 0)
                 {
                     string path = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName);
                     string fileName = System.IO.Path.Combine(path, "JalvinoVoicePlay.exe");
                     StringBuilder builder = new StringBuilder();
                     builder.Append(" \"");
-                    builder.Append(text);
+                    builder.Append(speechText);
                     builder.Append("\" \"");
-                    builder.Append(s);
+                    builder.Append(playerIndexText);
                     builder.Append("\"");
                     ProcessStartInfo psi = new ProcessStartInfo(fileName, builder.ToString()) {
                         CreateNoWindow = true,
