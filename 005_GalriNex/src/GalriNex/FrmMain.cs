@@ -48,12 +48,12 @@ namespace GalriNex {
 				this.payinfo = JalvinoPayInput.PayReq;
 				this.RT = JalvinoPayOutput.PayRsp;
 				GLog.WLog("开始 -----------------------------");
-				string text2 = Path.GetDirectoryName(Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName);
-				GParam.InputIniFullName = Path.Combine(text2, GParam.InputIniName);
-				GParam.ResultIniFullName = Path.Combine(text2, GParam.ResultIniName);
-				GParam.InputTXTFullName = Path.Combine(text2, GParam.InputTXTName);
-				GParam.ZalreNoLastQueryOrderIniFname = Path.Combine(text2, GParam.ZalreNoLastQueryOrderIni);
-				GParam.InputXmlFullName = Path.Combine(text2, GParam.InputXmlName);
+				string appDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName);
+				GParam.InputIniFullName = Path.Combine(appDir, GParam.InputIniName);
+				GParam.ResultIniFullName = Path.Combine(appDir, GParam.ResultIniName);
+				GParam.InputTXTFullName = Path.Combine(appDir, GParam.InputTXTName);
+				GParam.ZalreNoLastQueryOrderIniFname = Path.Combine(appDir, GParam.ZalreNoLastQueryOrderIni);
+				GParam.InputXmlFullName = Path.Combine(appDir, GParam.InputXmlName);
 				if ("1" == this.payinfo.IsManualAmt) {
 					this._cachedTotAmt = SIString.TryDec(this.payinfo.total_amount);
 				}
@@ -129,8 +129,8 @@ namespace GalriNex {
 								frm_qry.ShowDialog();
 								TopMost = true;
 								try {
-									IntPtr target3 = SINativeMethods.FindWindow(null, this.Text);
-									SINativeMethods.SetForegroundWindow(target3);
+									IntPtr target = SINativeMethods.FindWindow(null, this.Text);
+									SINativeMethods.SetForegroundWindow(target);
 								} catch {
 								}
 								// A trade_status of 0 means the resumed trade finished; the dialog
@@ -326,8 +326,8 @@ namespace GalriNex {
 				}
 				// A code identical to the last one recorded (longer than 6 characters) is refused,
 				// so the same customer code cannot be charged twice by a double scan.
-				string sub_openid_1 = ZalreNoUtil.LastestAC_Read((payinfo.is_web == 1));
-				if (!string.IsNullOrEmpty(barcode) && !string.IsNullOrEmpty(sub_openid_1) && sub_openid_1.Length > 6 && barcode == sub_openid_1) {
+				string lastAuthCode = ZalreNoUtil.LastestAC_Read((payinfo.is_web == 1));
+				if (!string.IsNullOrEmpty(barcode) && !string.IsNullOrEmpty(lastAuthCode) && lastAuthCode.Length > 6 && barcode == lastAuthCode) {
 					string msg = "付款码重复使用！";
 					GLog.WLog(msg);
 					lblMessage.Text = msg;
@@ -506,12 +506,12 @@ namespace GalriNex {
 
 		private void LoadHistoryOrder() {
 			try {
-				List<history_order> list_1 = new List<history_order>();
-				List<history_order> list_2 = new List<history_order>();
-				list_1 = this.LoadHistoryOrder3(DateTime.Now);
-				list_2 = this.LoadHistoryOrder3(DateTime.Now.AddDays(-1.0));
-				if (list_2 != null && list_2.Count > 0) {
-					list_1.AddRange(list_2);
+				List<history_order> todayOrders = new List<history_order>();
+				List<history_order> yesterdayOrders = new List<history_order>();
+				todayOrders = this.LoadHistoryOrder3(DateTime.Now);
+				yesterdayOrders = this.LoadHistoryOrder3(DateTime.Now.AddDays(-1.0));
+				if (yesterdayOrders != null && yesterdayOrders.Count > 0) {
+					todayOrders.AddRange(yesterdayOrders);
 				}
 			} catch (Exception ex) {
 				GLog.WLog("LoadHistoryOrder ex:" + ex.Message);
@@ -645,21 +645,21 @@ namespace GalriNex {
 					return;
 				}
 				string appFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName), "JalvinoVoicePlay.exe");
-				StringBuilder arg5 = new StringBuilder();
-				arg5.Append(" \"");
+				StringBuilder args = new StringBuilder();
+				args.Append(" \"");
 				// Double quotes are stripped so the text stays a single quoted argument for the
 				// player process.
-				arg5.Append(speakTxt.Replace("\"", ""));
-				arg5.Append("\" \"");
-				arg5.Append(idx);
-				arg5.Append("\"");
-				ProcessStartInfo procInfo = new ProcessStartInfo(appFileName, arg5.ToString());
+				args.Append(speakTxt.Replace("\"", ""));
+				args.Append("\" \"");
+				args.Append(idx);
+				args.Append("\"");
+				ProcessStartInfo procInfo = new ProcessStartInfo(appFileName, args.ToString());
 				procInfo.CreateNoWindow = true;
 				procInfo.UseShellExecute = false;
-				Process proc5 = new Process {
+				Process proc = new Process {
 					StartInfo = procInfo
 				};
-				proc5.Start();
+				proc.Start();
 			} catch (Exception ex)	{
 				GLog.WLog("Speech2 ex:" + ex.Message);
 			}
