@@ -59,8 +59,8 @@ namespace GalriNex {
 				}
 				Height = 127;
 				StartPosition = FormStartPosition.Manual;
-				Left = int.Parse(((decimal)(Screen.PrimaryScreen.WorkingArea.Width - Width) / new decimal(2)).ToString("F0"));
-				Top = int.Parse(((decimal)(Screen.PrimaryScreen.WorkingArea.Height - Height) / new decimal(2)).ToString("F0"));
+				Left = int.Parse(((decimal)(Screen.PrimaryScreen.WorkingArea.Width - Width) / 2m).ToString("F0"));
+				Top = int.Parse(((decimal)(Screen.PrimaryScreen.WorkingArea.Height - Height) / 2m).ToString("F0"));
 				Left += 150;
 			} catch (Exception ex) {
 				GLog.WLog("FrmMain  " + ex.Message);
