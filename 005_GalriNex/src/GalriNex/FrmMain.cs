@@ -609,9 +609,9 @@ namespace GalriNex {
 			try {
 				string ev = SIIniFile.GetLocalSysParam(GParam.IniSectionName, "EnableVoice", "0", GParam.ZalreNoOtherIniFname);
 				if (ev != "1") {
-					pbxVoice.Image = (Image)Resources.语音关闭_01;
+					pbxVoice.Image = Resources.语音关闭_01;
 				} else {
-					pbxVoice.Image = (Image)Resources.语音打开_02;
+					pbxVoice.Image = Resources.语音打开_02;
 				}
 				// Voice is on only when the setting is exactly "1"; a missing setting counts as
 				// off.
