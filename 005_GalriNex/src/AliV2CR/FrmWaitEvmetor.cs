@@ -417,7 +417,7 @@ namespace AliV2CR
                 GLog.WLog("付款时异常：" + msg);
                 if (ex is WebException)
                 {
-                    WebException we = (WebException)(object)ex;
+                    WebException we = (WebException)ex;
                     GLog.WLog("付款时Web异常：" + we.Message);
                     GLog.WLog("付款时Web异常,Status：" + we.Status.ToString());
                     if (we.Status == WebExceptionStatus.ConnectFailure || we.Status == WebExceptionStatus.NameResolutionFailure)
