@@ -194,9 +194,9 @@ namespace WinModules.Common.SelectDialogs.Order
             // designer sizes, (602 - 40) / 40 = 14, and integer division drops the partial row.
             // The grid is docked to fill, so the count follows the size of the laid-out dialog
             // when this runs.
-            int pageNumber = (this.dg.Height - this.dg.ColumnHeadersHeight) / this.dg.RowTemplate.Height;
+            int pageSize = (this.dg.Height - this.dg.ColumnHeadersHeight) / this.dg.RowTemplate.Height;
             var pageIndex = this.pageBar.PageIndex;
-            PaginationResult<List<object>> ret = this.Proxy.SelectPage(entity, pageIndex, pageNumber, true);
+            PaginationResult<List<object>> ret = this.Proxy.SelectPage(entity, pageIndex, pageSize, true);
             if (ret == null)
             {
                 MessageBox.Show("功能未实现！");
