@@ -101,7 +101,6 @@ namespace ViceDisplay
                 // dictionary, it can run again.
                 if (!IsInit)
                 {
-                    int num = Screen.AllScreens.Length;
                     FrmDisplayBase frm;
 
                     SettingManager manager = SettingManager.GetSettingManager();
@@ -174,7 +173,7 @@ namespace ViceDisplay
         {
             // Returns 0 only if the form exists and reports loaded after Show. A missing id, a
             // form not yet loaded, or an exception all return 1.
-            int i = 1;
+            int res = 1;
 
             lock (_dicFrmDisplayLock)
             {
@@ -186,7 +185,7 @@ namespace ViceDisplay
                         frm.Show();
                         if (frm.IsLoaded)
                         {
-                            i = 0;
+                            res = 0;
                         }
                     }
                 }
@@ -195,7 +194,7 @@ namespace ViceDisplay
                     LogWriter.WriteErrLog(ex);
                 }
             }
-            return i;
+            return res;
         }
 
         /// <summary>
