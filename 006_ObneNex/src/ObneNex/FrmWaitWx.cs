@@ -59,8 +59,7 @@ namespace ObneNex
             if (!string.IsNullOrEmpty(GParam.WindowMax) && GParam.WindowMax == "1")
             {
                 WindowState = FormWindowState.Maximized;
-                decimal halfWidth = (decimal)(this.Width - pnlMain.Width) / 2m;
-                int left = int.Parse(halfWidth.ToString("F0"));
+                int left = int.Parse(((decimal)(this.Width - pnlMain.Width) / 2m).ToString("F0"));
                 int top = int.Parse(((decimal)(this.Height - pnlMain.Height) / 2m).ToString("F0"));
                 pnlMain.Location = new System.Drawing.Point(left, top);
             }
