@@ -798,10 +798,10 @@ namespace DalreVo
                 GLog.WLog("创建扫码支付");
                 result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/unifiedorder", "POST", json);
                 GLog.WLog("创建扫码支付END:" + result);
-                WxPayReturnInfo info2 = null;
+                WxPayReturnInfo returnInfo = null;
                 try
                 {
-                    info2 = JsonConvert.DeserializeObject<WxPayReturnInfo>(result);
+                    returnInfo = JsonConvert.DeserializeObject<WxPayReturnInfo>(result);
                 }
                 catch (Exception exception)
                 {
@@ -815,17 +815,17 @@ namespace DalreVo
                     this.EnvExit();
                     return;
                 }
-                if (info2 != null)
+                if (returnInfo != null)
                 {
-                    if (!string.IsNullOrEmpty(info2.return_code) && (info2.return_code.Trim().ToUpper() == "SUCCESS"))
+                    if (!string.IsNullOrEmpty(returnInfo.return_code) && (returnInfo.return_code.Trim().ToUpper() == "SUCCESS"))
                     {
-                        if (!string.IsNullOrEmpty(info2.result_code) && (info2.result_code.Trim().ToUpper() == "SUCCESS"))
+                        if (!string.IsNullOrEmpty(returnInfo.result_code) && (returnInfo.result_code.Trim().ToUpper() == "SUCCESS"))
                         {
-                            this._code_url = info2.code_url;
+                            this._code_url = returnInfo.code_url;
                             string new_qr_code_file = string.Empty;
-                            GenQrCodeFromUrl(info2.code_url, this.payinfo.out_trade_no, out new_qr_code_file);
+                            GenQrCodeFromUrl(returnInfo.code_url, this.payinfo.out_trade_no, out new_qr_code_file);
                             this.RT.qr_code_img_full_name = new_qr_code_file;
-                            this.RT.code_url = info2.code_url;
+                            this.RT.code_url = returnInfo.code_url;
                             if (this.payinfo.interface_type == 2)
                             {
                                 this._isCancel = false;
@@ -835,13 +835,13 @@ namespace DalreVo
                         }
                         else
                         {
-                            this.lblMessage.Text = "支付失败:" + info2.err_code + " " + info2.err_code_des;
+                            this.lblMessage.Text = "支付失败:" + returnInfo.err_code + " " + returnInfo.err_code_des;
                             GLog.WLog(this.lblMessage.Text);
                         }
                     }
                     else
                     {
-                        this.lblMessage.Text = "支付失败:" + info2.return_msg;
+                        this.lblMessage.Text = "支付失败:" + returnInfo.return_msg;
                         GLog.WLog(this.lblMessage.Text);
                         MU.ShowOK_top(this.lblMessage.Text);
                     }
@@ -890,16 +890,16 @@ namespace DalreVo
         public void TransCancel()
         {
             WxPayInfo copyPay = MU.MakeModel(this.payinfo);
-            WxPayReturnInfo info2 = this.CancelCore(copyPay);
-            if (info2 != null)
+            WxPayReturnInfo returnInfo = this.CancelCore(copyPay);
+            if (returnInfo != null)
             {
-                this.RT.return_code = info2.return_code;
-                this.RT.return_msg = info2.return_msg;
-                this.RT.result_code = info2.result_code;
-                this.RT.err_code = info2.err_code;
-                this.RT.err_code_des = info2.err_code_des;
+                this.RT.return_code = returnInfo.return_code;
+                this.RT.return_msg = returnInfo.return_msg;
+                this.RT.result_code = returnInfo.result_code;
+                this.RT.err_code = returnInfo.err_code;
+                this.RT.err_code_des = returnInfo.err_code_des;
             }
-            if (((info2 != null) && (!string.IsNullOrEmpty(info2.return_code) && (info2.return_code.Trim().ToUpper() == "SUCCESS"))) && (!string.IsNullOrEmpty(info2.result_code) && (info2.result_code.Trim().ToUpper() == "SUCCESS")))
+            if (((returnInfo != null) && (!string.IsNullOrEmpty(returnInfo.return_code) && (returnInfo.return_code.Trim().ToUpper() == "SUCCESS"))) && (!string.IsNullOrEmpty(returnInfo.result_code) && (returnInfo.result_code.Trim().ToUpper() == "SUCCESS")))
             {
                 this._isCancel = false;
                 this.EnvExit();
@@ -1108,50 +1108,50 @@ namespace DalreVo
                 string wxpay_serverip = this.payinfo.wxpay_serverip;
                 string requestUriString = "http://" + wxpay_serverip + ":18916/wxpay/micropay";
                 string response = MU.HttpReq(requestUriString, json);
-                WxPayReturnInfo info2 = JsonConvert.DeserializeObject<WxPayReturnInfo>(response);
-                if (!string.IsNullOrEmpty(info2.return_code))
+                WxPayReturnInfo returnInfo = JsonConvert.DeserializeObject<WxPayReturnInfo>(response);
+                if (!string.IsNullOrEmpty(returnInfo.return_code))
                 {
-                    SIIniFile.SetLocalSysParam("Wxpay", "return_code", info2.return_code, GParam.ResultIniFullName);
+                    SIIniFile.SetLocalSysParam("Wxpay", "return_code", returnInfo.return_code, GParam.ResultIniFullName);
                 }
-                if (!string.IsNullOrEmpty(info2.return_msg))
+                if (!string.IsNullOrEmpty(returnInfo.return_msg))
                 {
-                    SIIniFile.SetLocalSysParam("Wxpay", "return_msg", info2.return_msg, GParam.ResultIniFullName);
+                    SIIniFile.SetLocalSysParam("Wxpay", "return_msg", returnInfo.return_msg, GParam.ResultIniFullName);
                 }
-                if (!string.IsNullOrEmpty(info2.result_code))
+                if (!string.IsNullOrEmpty(returnInfo.result_code))
                 {
-                    SIIniFile.SetLocalSysParam("Wxpay", "result_code", info2.result_code, GParam.ResultIniFullName);
+                    SIIniFile.SetLocalSysParam("Wxpay", "result_code", returnInfo.result_code, GParam.ResultIniFullName);
                 }
-                this.RT.return_code = info2.return_code;
-                this.RT.return_msg = info2.return_msg;
-                this.RT.result_code = info2.result_code;
-                this.RT.err_code = info2.err_code;
-                this.RT.err_code_des = info2.err_code_des;
-                if (!string.IsNullOrEmpty(info2.return_code) && (info2.return_code.Trim().ToUpper() == "SUCCESS"))
+                this.RT.return_code = returnInfo.return_code;
+                this.RT.return_msg = returnInfo.return_msg;
+                this.RT.result_code = returnInfo.result_code;
+                this.RT.err_code = returnInfo.err_code;
+                this.RT.err_code_des = returnInfo.err_code_des;
+                if (!string.IsNullOrEmpty(returnInfo.return_code) && (returnInfo.return_code.Trim().ToUpper() == "SUCCESS"))
                 {
-                    if (!string.IsNullOrEmpty(info2.result_code) && (info2.result_code.Trim().ToUpper() == "SUCCESS"))
+                    if (!string.IsNullOrEmpty(returnInfo.result_code) && (returnInfo.result_code.Trim().ToUpper() == "SUCCESS"))
                     {
-                        if (!string.IsNullOrEmpty(info2.transaction_id))
+                        if (!string.IsNullOrEmpty(returnInfo.transaction_id))
                         {
-                            this.RT.transaction_id = info2.transaction_id;
+                            this.RT.transaction_id = returnInfo.transaction_id;
                         }
-                        if (!string.IsNullOrEmpty(info2.time_end))
+                        if (!string.IsNullOrEmpty(returnInfo.time_end))
                         {
-                            this.RT.time_end = info2.time_end;
+                            this.RT.time_end = returnInfo.time_end;
                         }
-                        if (!string.IsNullOrEmpty(info2.total_fee))
+                        if (!string.IsNullOrEmpty(returnInfo.total_fee))
                         {
-                            this.RT.total_fee = SIString.TryInt(info2.total_fee);
+                            this.RT.total_fee = SIString.TryInt(returnInfo.total_fee);
                         }
                         this._isCancel = false;
                     }
                 }
-                if (!string.IsNullOrEmpty(info2.err_code))
+                if (!string.IsNullOrEmpty(returnInfo.err_code))
                 {
-                    SIIniFile.SetLocalSysParam("Wxpay", "err_code", info2.err_code, GParam.ResultIniFullName);
+                    SIIniFile.SetLocalSysParam("Wxpay", "err_code", returnInfo.err_code, GParam.ResultIniFullName);
                 }
-                if (!string.IsNullOrEmpty(info2.err_code_des))
+                if (!string.IsNullOrEmpty(returnInfo.err_code_des))
                 {
-                    SIIniFile.SetLocalSysParam("Wxpay", "err_code_des", info2.err_code_des, GParam.ResultIniFullName);
+                    SIIniFile.SetLocalSysParam("Wxpay", "err_code_des", returnInfo.err_code_des, GParam.ResultIniFullName);
                 }
             }
             catch (Exception other)
@@ -1184,17 +1184,17 @@ namespace DalreVo
             GLog.WLog("关闭交易开始");
             string result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/closeorder", "POST", json);
             GLog.WLog("关闭交易结束：" + result);
-            WxPayReturnInfo info2 = JsonConvert.DeserializeObject<WxPayReturnInfo>(result);
-            if (info2 != null)
+            WxPayReturnInfo returnInfo = JsonConvert.DeserializeObject<WxPayReturnInfo>(result);
+            if (returnInfo != null)
             {
-                this.RT.return_code = info2.return_code;
-                this.RT.return_msg = info2.return_msg;
-                this.RT.result_code = info2.result_code;
-                this.RT.err_code = info2.err_code;
-                this.RT.err_code_des = info2.err_code_des;
-                if (!string.IsNullOrEmpty(info2.return_code) && (info2.return_code.Trim().ToUpper() == "SUCCESS"))
+                this.RT.return_code = returnInfo.return_code;
+                this.RT.return_msg = returnInfo.return_msg;
+                this.RT.result_code = returnInfo.result_code;
+                this.RT.err_code = returnInfo.err_code;
+                this.RT.err_code_des = returnInfo.err_code_des;
+                if (!string.IsNullOrEmpty(returnInfo.return_code) && (returnInfo.return_code.Trim().ToUpper() == "SUCCESS"))
                 {
-                    if (!string.IsNullOrEmpty(info2.result_code) && (info2.result_code.Trim().ToUpper() == "SUCCESS"))
+                    if (!string.IsNullOrEmpty(returnInfo.result_code) && (returnInfo.result_code.Trim().ToUpper() == "SUCCESS"))
                     {
                         this._isCancel = false;
                         this.EnvExit();
@@ -1220,25 +1220,25 @@ namespace DalreVo
             GLog.WLog("RefundNoUI开始");
             string result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/refund", "POST", json);
             GLog.WLog("RefundNoUI结束：" + result);
-            WxPayReturnInfo info2 = JsonConvert.DeserializeObject<WxPayReturnInfo>(result);
-            if (info2 != null)
+            WxPayReturnInfo returnInfo = JsonConvert.DeserializeObject<WxPayReturnInfo>(result);
+            if (returnInfo != null)
             {
-                this.RT.return_code = info2.return_code;
-                this.RT.return_msg = info2.return_msg;
-                this.RT.result_code = info2.result_code;
-                this.RT.err_code = info2.err_code;
-                this.RT.err_code_des = info2.err_code_des;
-                if (!string.IsNullOrEmpty(info2.return_code) && (info2.return_code.Trim().ToUpper() == "SUCCESS"))
+                this.RT.return_code = returnInfo.return_code;
+                this.RT.return_msg = returnInfo.return_msg;
+                this.RT.result_code = returnInfo.result_code;
+                this.RT.err_code = returnInfo.err_code;
+                this.RT.err_code_des = returnInfo.err_code_des;
+                if (!string.IsNullOrEmpty(returnInfo.return_code) && (returnInfo.return_code.Trim().ToUpper() == "SUCCESS"))
                 {
-                    if (!string.IsNullOrEmpty(info2.result_code) && (info2.result_code.Trim().ToUpper() == "SUCCESS"))
+                    if (!string.IsNullOrEmpty(returnInfo.result_code) && (returnInfo.result_code.Trim().ToUpper() == "SUCCESS"))
                     {
-                        if (!string.IsNullOrEmpty(info2.out_trade_no))
+                        if (!string.IsNullOrEmpty(returnInfo.out_trade_no))
                         {
-                            this.RT.out_trade_no = info2.out_trade_no;
+                            this.RT.out_trade_no = returnInfo.out_trade_no;
                         }
-                        if (!string.IsNullOrEmpty(info2.transaction_id))
+                        if (!string.IsNullOrEmpty(returnInfo.transaction_id))
                         {
-                            this.RT.transaction_id = info2.transaction_id;
+                            this.RT.transaction_id = returnInfo.transaction_id;
                         }
                         this._isCancel = false;
                         this.EnvExit();
@@ -1270,19 +1270,19 @@ namespace DalreVo
             GLog.WLog("DownloadBill开始");
             string result = wc.UploadString("http://" + wxpay_serverip + ":18916/wxpay/downloadbill", "POST", json);
             GLog.WLog("DownloadBill结束：" + result);
-            WxPayReturnInfo info2 = JsonConvert.DeserializeObject<WxPayReturnInfo>(result);
-            if (info2 != null)
+            WxPayReturnInfo returnInfo = JsonConvert.DeserializeObject<WxPayReturnInfo>(result);
+            if (returnInfo != null)
             {
-                this.RT.return_code = info2.return_code;
-                this.RT.return_msg = info2.return_msg;
-                this.RT.result_code = info2.result_code;
-                this.RT.err_code = info2.err_code;
-                this.RT.err_code_des = info2.err_code_des;
-                if (!string.IsNullOrEmpty(info2.return_code) && (info2.return_code.Trim().ToUpper() == "SUCCESS"))
+                this.RT.return_code = returnInfo.return_code;
+                this.RT.return_msg = returnInfo.return_msg;
+                this.RT.result_code = returnInfo.result_code;
+                this.RT.err_code = returnInfo.err_code;
+                this.RT.err_code_des = returnInfo.err_code_des;
+                if (!string.IsNullOrEmpty(returnInfo.return_code) && (returnInfo.return_code.Trim().ToUpper() == "SUCCESS"))
                 {
-                    if (!string.IsNullOrEmpty(info2.result_code) && (info2.result_code.Trim().ToUpper() == "SUCCESS"))
+                    if (!string.IsNullOrEmpty(returnInfo.result_code) && (returnInfo.result_code.Trim().ToUpper() == "SUCCESS"))
                     {
-                        this.RT.downloadbill_rst = info2.downloadbill_rst;
+                        this.RT.downloadbill_rst = returnInfo.downloadbill_rst;
                         this._isCancel = false;
                         this.EnvExit();
                     }
