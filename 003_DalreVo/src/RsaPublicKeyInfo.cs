@@ -9,8 +9,7 @@ namespace DalreVo
     {
         public static String GetRsaIndex()
         {
-            string str = "20190327";
-            return str;
+            return "20190327";
         }
 
         public static String GetRsaPublicKey()
@@ -21,8 +20,7 @@ namespace DalreVo
 
         internal static String GetRsaCharset()
         {
-            string str = "UTF-8";
-            return str;
+            return "UTF-8";
         }
     }
 }
