@@ -440,10 +440,10 @@ namespace DalreVo
             try
             {
                 var assembly = System.Reflection.Assembly.GetExecutingAssembly();
-                Object[] obj = assembly.GetCustomAttributes(typeof(AssemblyFileVersionAttribute), false);
-                if (obj.Length > 0)
+                Object[] attributes = assembly.GetCustomAttributes(typeof(AssemblyFileVersionAttribute), false);
+                if (attributes.Length > 0)
                 {
-                    szAppVer = ((AssemblyFileVersionAttribute)obj[0]).Version;
+                    szAppVer = ((AssemblyFileVersionAttribute)attributes[0]).Version;
                 }
             }
             catch { }
