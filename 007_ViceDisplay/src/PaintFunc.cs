@@ -182,7 +182,7 @@ namespace ViceDisplay {
                         // Each pass moves the start up the left edge and then along the top, and
                         // moves the end right along the bottom and then up the right edge, one
                         // spacing at a time. The loop stops when either end leaves the box.
-                        while (currX < ctrlToX || toY > ctrlToY) {
+                        while (defSpance > 0 && (currX < ctrlToX || toY > ctrlToY)) {
                             //计算偏移X
                             if (offsetAngleValue < 0 && item.InterferenceLineAngle != 0) {
                                 // For angles below 45, the step is widened once the start reaches
