@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Front.Tests.Common;
+using Microsoft.Common;
 using Microsoft.WinControls.Default.FlashPanel;
 using Microsoft.WinControls.Designers.CacheDao;
 using Microsoft.WinControls.Designers.CacheDao.Label;
@@ -17,6 +18,7 @@ using PosHost;
 using WinModules.Common.AssistTool;
 using WinModules.Common.OtherDialogs;
 using WinModules.Common.SelectDialogs.Order;
+using WinModules.LabelBuilder.AppFace.Child.CollectItem;
 using WinModules.LabelBuilder.Index;
 using WinModules.LabelBuilder.PrintBrowser;
 using Xunit;
@@ -142,6 +144,34 @@ namespace Front.Tests.WinModules
             m_frm.navigator.tree.SelectedNode = m_frm.navigator.tree.Nodes[1];
             Assert.Empty(Rows);
             Assert.Equal("打印商品列表 - 促销价签", m_list.lblTitle.Text);
+        }
+
+        class PresentFails : BackOfficePrintItemProxy
+        {
+            public override SQLResult<PrintItemPresentData> GetPresent() { return new SQLResult<PrintItemPresentData> { ErrMessage = "连接失败" }; }
+        }
+
+        [Fact]
+        public void J1_APresentQueryErrorIsShownAndThePageStillOpens()
+        {
+            List<Exception> errors = new List<Exception>();
+            System.Threading.ThreadExceptionEventHandler record = (s, e) => errors.Add(e.Exception);
+            Application.ThreadException += record;
+            try
+            {
+                using (FrmIndex frm = BackOfficePrint.CreateIndex(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "backoffice-data.json")))
+                {
+                    frm.Config.PrintItemProxy = new PresentFails { Store = ((BackOfficePrintItemProxy)frm.Config.PrintItemProxy).Store };
+                    frm.Show();
+                    frm.printList.AddItems(new List<object>());
+                    Assert.Equal(new[] { "系统运行出错!\r\n详细：连接失败" }, m_watcher.Messages);
+                    Assert.Empty(errors);
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= record;
+            }
         }
 
         [Fact]

@@ -265,6 +265,11 @@ namespace WinModules.LabelBuilder.Index
         public void AddItems(object _list, string _mapping = "", bool isSearchAdd = false)
         {
             PrintItemPresentData present = this.m_present;
+            // Nothing can be added without the presentation data (see InitFace).
+            if (present == null)
+            {
+                return;
+            }
             List<object> oldList = Entity.CreateList(_list, present.PrintListPresent.DataObjectType, _mapping);
             List<object> newList = new List<object>();
             List<string> ids = this.dg.GetDataList<object>().ConvertAll(x => Entity.GetValue<string>(x, this.dg.PrimaryKeyField));
@@ -369,6 +374,11 @@ namespace WinModules.LabelBuilder.Index
         {
             // Must run first: SetGridStyle below and the search popup both read m_present.
             this.SelectPresent();//查询展示
+            // When its query failed (the error is shown) the list is left unstyled and the search box does nothing.
+            if (this.m_present == null)
+            {
+                return;
+            }
 
             //初始化搜索控件
             this.wsSearch.Prompt = "商品货号、助记码、品名";
