@@ -80,6 +80,8 @@ namespace dorredex
         /// <param name="pe"></param>
         protected override void OnPaint(PaintEventArgs pe)
         {
+            // The base paint raises Paint first, so the border is drawn over what handlers paint.
+            base.OnPaint(pe);
             Pen mypen = new Pen(_borderColor, 1);
             // Edges are at Width-1 and Height-1 because pixels run from 0 to size minus one. For
             // example, a width of 100 puts the right line at x=99, and DrawRectangle with width 99
@@ -102,9 +104,6 @@ namespace dorredex
                     pe.Graphics.DrawRectangle(mypen, 0, 0, Width - 1, (Height - 1));
                     break;
                 default:
-                    // The base paint runs only when no border is drawn, so Paint handlers are
-                    // raised only in that case.
-                    base.OnPaint(pe);
                     break;
             }
         }

@@ -68,17 +68,19 @@ namespace Front.Tests.Dorredex
         }
 
         [Fact]
-        public void PanelEx_Fill_DrawsOnePixelBorder()
+        public void PanelEx_Fill_DrawsOnePixelBorder_AndRaisesPaint()
         {
             using (var panel = new PanelEx { BorderType = DockStyle.Fill, BorderColor = Color.Red, BackColor = Color.White, Size = new Size(20, 10) })
             using (var bmp = new Bitmap(20, 10))
             {
+                // A Paint handler's drawing stays inside the border.
+                panel.Paint += (s, e) => e.Graphics.FillRectangle(Brushes.Blue, 8, 4, 2, 2);
                 panel.DrawToBitmap(bmp, new Rectangle(0, 0, 20, 10));
 
                 Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(0, 0).ToArgb());
                 Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(19, 9).ToArgb());
                 Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(10, 9).ToArgb());
-                Assert.NotEqual(Color.Red.ToArgb(), bmp.GetPixel(10, 5).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(9, 5).ToArgb());
             }
         }
     }
