@@ -343,7 +343,7 @@ namespace ViceDisplay
             decimal tmp;
             // If decryption or parsing fails, tmp is left at 0, so callers cannot tell a failure
             // from a real zero.
-            decimal.TryParse(this.Decrypt(_amountText.Replace(",", "").Replace("￥", "")), out tmp);
+            decimal.TryParse(this.Decrypt(_amountText).Replace(",", "").Replace("￥", ""), out tmp);
             return tmp;
         }
 
