@@ -103,8 +103,6 @@ namespace dorredex
                 case DockStyle.Fill:
                     pe.Graphics.DrawRectangle(mypen, 0, 0, Width - 1, (Height - 1));
                     break;
-                default:
-                    break;
             }
         }
         #endregion
