@@ -80,6 +80,7 @@ namespace Front.Tests.Dorredex
                 Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(0, 0).ToArgb());
                 Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(19, 9).ToArgb());
                 Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(10, 9).ToArgb());
+                Assert.NotEqual(Color.Red.ToArgb(), bmp.GetPixel(10, 5).ToArgb());
                 Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(9, 5).ToArgb());
             }
         }
